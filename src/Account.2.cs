@@ -5,24 +5,13 @@ using System.Text;
 using UnityEngine;
 using TorlaNex.AppUtilities;
 using TorlaNex.Authentication;
-using TorlaNex.Authentication.API;
 using TorlaNex.Authentication.Client;
 using TorlaNex.Authentication.Client.Models;
 using TorlaNex.MightAndMayhem;
-using TorlaNex.MightAndMayhem.API;
-using TorlaNex.MightAndMayhem.BestiaryItems;
 using TorlaNex.MightAndMayhem.Client;
-using TorlaNex.MightAndMayhem.Game;
-using TorlaNex.MightAndMayhem.Logging;
-using TorlaNex.MightAndMayhem.MonoScripts;
-using TorlaNex.Network.API;
-using TorlaNex.Network.Models;
-using TorlaNex.Network.API.ProcessHandling;
 using TorlaNex.Social;
 using TorlaNex.Social.Models;
-using TorlaNex.Directory;
 using Facebook.Unity;
-using MnMSerializer;
 
 public partial class Account {
 

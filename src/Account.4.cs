@@ -8,7 +8,6 @@ using System.IO;
 using TorlaNex.MightAndMayhem.Client.Models;
 using TorlaNex.MightAndMayhem.Client.Data;
 using TorlaNex.Social.Models;
-using TorlaNex.Network.Models;
 using TorlaNex.AppUtilities;
 
 public partial class Account

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TorlaNex.JsonSerializer;
 using System;
 using System.Text;
 using System.Collections.Generic;
@@ -7,11 +6,7 @@ using System.Linq;
 using TorlaNex.MightAndMayhem.Client.Data;
 using TorlaNex.MightAndMayhem.Client.Models;
 using TorlaNex.AppUtilities;
-using TorlaNex.Network.Models;
-using TorlaNex.SelrolinGame;
 using TorlaNex.Social.Models;
-using TorlaNex.MightAndMayhem.CommonContent;
-using TorlaNex.Social.Client;
 
 public partial class Account
 {

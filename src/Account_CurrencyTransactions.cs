@@ -1,5 +1,3 @@
-using Assets.Utilities;
-using Assets.Utilities.Transactions;
 using TorlaNex.MightAndMayhem.Client.Data;
 using System;
 using UnityEngine;

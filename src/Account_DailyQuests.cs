@@ -1,4 +1,3 @@
-using Assets.Utilities;
 using TorlaNex.MightAndMayhem.Client.Data;
 using System;
 using System.Linq;

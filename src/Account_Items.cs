@@ -1,5 +1,3 @@
-using Assets;
-using Assets.Utilities;
 using TorlaNex.MightAndMayhem.Client.Data;
 using System;
 using System.Collections.Generic;

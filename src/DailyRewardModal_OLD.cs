@@ -215,7 +215,7 @@ public class DailyRewardModal_OLD : UI_Menu
 		// if not enough gems, show alert
 		if(Account.Gems < 25)
 		{
-			ModalPushAlert.ShowAlert(Localization.GetString(2385,DisplayUtils.GetCurrencyIcon(CurrencyTypes.Gem)));
+			ModalPushAlert.ShowAlert(Localization.GetString(2385,DisplayUtils.GetCurrencyIcon(CurrencyTypes.Gems)));
 			return;
 		}
 
@@ -233,7 +233,7 @@ public class DailyRewardModal_OLD : UI_Menu
 		// open.
 		if(Account.Gems < 25)
 		{
-			ModalPushAlert.ShowAlert(Localization.GetString(2385,DisplayUtils.GetCurrencyIcon(CurrencyTypes.Gem)));
+			ModalPushAlert.ShowAlert(Localization.GetString(2385,DisplayUtils.GetCurrencyIcon(CurrencyTypes.Gems)));
 			return;
 		}
 		

@@ -1,9 +1,6 @@
-using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using TorlaNex.Authentication.Client.Models;
 using TorlaNex.MightAndMayhem.Client;
-using TorlaNex.MightAndMayhem.Client.Auth;
 using TorlaNex.MightAndMayhem.Client.Data;
-using TorlaNex.MightAndMayhem.Client.Definitions;
 using TorlaNex.MightAndMayhem.Client.Models;
 using TorlaNex.MightAndMayhem.Client.Models.BattleSystem;
 using TorlaNex.AppUtilities;
@@ -11,9 +8,6 @@ using TorlaNex.Social.Models;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using TorlaNex.Network.Models;
-using UnityEngine.Events;
-using BranoLio;
 using Norvelia.Unity.Utilities.DeviceInfo;
 using Facebook.Unity;
 

@@ -1,0 +1,45 @@
+using UnityEngine;
+using TorlaNex.MightAndMayhem.Client.Models;
+
+/// <summary>
+/// Duel screen, opened when a duel request has been accepted.
+/// </summary>
+public class DuelMenu : UI_Menu
+{
+	// Singleton
+	public static DuelMenu ActiveInstance = null;
+
+	/// <summary>The accepted duel this screen is for.</summary>
+	public static DuelRequestModel DuelDetails = null;
+
+	#region " Methods"
+
+	// external methods
+	public static void Show(DuelRequestModel duelDetails)
+	{
+		DuelDetails = duelDetails;
+
+		if (ActiveInstance != null)
+			return;
+
+		Display("DuelMenu", false);
+	}
+
+	public static void Hide()
+	{
+		if (ActiveInstance == null)
+			return;
+
+		ActiveInstance.Close();
+	}
+
+	// Base methods
+	protected override void Awake()
+	{
+		base.Awake();
+
+		ActiveInstance = this;
+	}
+
+	#endregion
+}

@@ -1,0 +1,124 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Short notice at the top of the screen that closes itself after a moment. While a popup alert or
+/// another notice is up, notices wait in delayedMessages and are shown one after another.
+/// </summary>
+public class ModalPushAlert : UI_Menu
+{
+	public class PushMessage
+	{
+		public string Text;
+		public string SubText;
+		public int IconId;
+	}
+
+	// Singleton
+	public static ModalPushAlert ActiveInstance = null;
+
+	/// <summary>Notices waiting for the screen, oldest first.</summary>
+	public static List<PushMessage> delayedMessages = new List<PushMessage>();
+
+	// Components
+	public LocalizedText Text;
+	public LocalizedText SubText;
+
+	/// <summary>Seconds a notice stays readable.</summary>
+	const float displayTime = 2f;
+
+	static PushMessage pendingMessage;
+	static bool waitingForScreen = false;
+
+	public int IconId;
+
+	#region " Methods"
+
+	// external methods
+	public static void ShowAlert(string text, string subText = "", int iconId = 0)
+	{
+		PushMessage message = new PushMessage { Text = text, SubText = subText ?? string.Empty, IconId = iconId };
+
+		if (!CanShowNow() || delayedMessages.Count > 0)
+		{
+			delayedMessages.Add(message);
+			WaitForScreen();
+			return;
+		}
+
+		pendingMessage = message;
+		Display("ModalPushAlert", true);
+	}
+
+	public static void Hide()
+	{
+		if (ActiveInstance == null)
+			return;
+
+		ActiveInstance.Close();
+	}
+
+	/// <summary>
+	/// A notice waits while a popup alert or another notice is on screen.
+	/// </summary>
+	static bool CanShowNow()
+	{
+		return DisplayUtils.CanDisplayModal() && ActiveInstance == null;
+	}
+
+	static void WaitForScreen()
+	{
+		if (waitingForScreen)
+			return;
+
+		waitingForScreen = true;
+		AlertManager.RegisterConditionalEvent(CanShowNow, ShowDelayed);
+	}
+
+	static void ShowDelayed(object obj)
+	{
+		waitingForScreen = false;
+
+		// The list may have been cleared (account reset) while waiting.
+		if (delayedMessages.Count == 0)
+			return;
+
+		PushMessage message = delayedMessages[0];
+		delayedMessages.RemoveAt(0);
+
+		pendingMessage = message;
+		Display("ModalPushAlert", true);
+
+		if (delayedMessages.Count > 0)
+			WaitForScreen();
+	}
+
+	// Base methods
+	protected override void Awake()
+	{
+		base.Awake();
+
+		ActiveInstance = this;
+
+		PushMessage message = pendingMessage ?? new PushMessage { Text = string.Empty, SubText = string.Empty };
+		pendingMessage = null;
+
+		Text.SetText(message.Text ?? string.Empty);
+		SubText.SetText(message.SubText ?? string.Empty);
+		IconId = message.IconId;
+
+		Debug.Log("ModalPushAlert : " + Text.text);
+
+		StartCoroutine(DisplaySequence());
+	}
+
+	IEnumerator DisplaySequence()
+	{
+		yield return new WaitForSeconds(displayTime);
+
+		Close();
+	}
+
+	#endregion
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of every screen. A screen is a view loaded from Resources/UI/&lt;name&gt; and instantiated;
+/// Close destroys it.
+/// </summary>
+public class UI_Menu : MonoBehaviour
+{
+	const string viewFolder = "UI/";
+
+	/// <summary>The flag the screen was displayed with (keep above the screens under it).</summary>
+	public bool KeepAbove = false;
+
+	#region " Methods"
+
+	/// <summary>
+	/// Loads the view named <paramref name="name"/> and instantiates it; its screen component runs
+	/// Awake as the copy becomes active. Returns the new object, or null when the view is missing.
+	/// </summary>
+	protected static GameObject Display(string name, bool keepAbove)
+	{
+		GameObject view = Resources.Load<GameObject>(viewFolder + name);
+		if (view == null)
+		{
+			Debug.LogError("UI_Menu.Display : no view " + viewFolder + name);
+			return null;
+		}
+
+		GameObject instance = (GameObject) Instantiate(view);
+		instance.name = name;
+
+		UI_Menu menu = instance.GetComponent<UI_Menu>();
+		if (menu != null)
+			menu.KeepAbove = keepAbove;
+
+		return instance;
+	}
+
+	/// <summary>
+	/// Destroys the direct children of <paramref name="parent"/>; inactive ones (templates) only
+	/// when <paramref name="includeInactive"/> is set.
+	/// </summary>
+	protected static void DestroyImmediateChildren(GameObject parent, bool includeInactive)
+	{
+		if (parent == null)
+			return;
+
+		Transform parentTransform = parent.transform;
+		for (int i = parentTransform.childCount - 1; i >= 0; i--)
+		{
+			GameObject child = parentTransform.GetChild(i).gameObject;
+			if (!includeInactive && !child.activeSelf)
+				continue;
+
+			DestroyImmediate(child);
+		}
+	}
+
+	public void Close()
+	{
+		Destroy(gameObject);
+	}
+
+	// Base methods
+	protected virtual void Awake()
+	{
+	}
+
+	protected virtual void OnDestroy()
+	{
+	}
+
+	#endregion
+}

@@ -1,0 +1,50 @@
+// Stand-in for the maker's social library models (TorlaNex.Social.Models): chat and mail messages
+// and friends, as the social server sends them.
+using System;
+
+namespace TorlaNex.Social.Models
+{
+    public enum FriendshipTypes
+    {
+        None,
+        Friend,
+        RSVP,
+        Pending,
+        Blocked
+    }
+
+    public class ChatMessage
+    {
+        public int SenderAccountID { get; set; }
+        public string SenderDisplayName { get; set; }
+        public string Message { get; set; }
+        public int MessageLanguageId { get; set; }
+        public DateTime Timestamp { get; set; }
+    }
+
+    public class GameMessage
+    {
+        public Guid MessageGuid { get; set; }
+        public int SenderAccountID { get; set; }
+        public string SenderDisplayName { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public DateTime SentDate { get; set; }
+        public bool IsRead { get; set; }
+    }
+
+    public class FriendStats
+    {
+        public int BattleFlagID { get; set; }
+        public int Trophies { get; set; }
+    }
+
+    public class FriendData
+    {
+        public int AccountID { get; set; }
+        public string DisplayName { get; set; }
+        public int DisplayNameLanguageId { get; set; }
+        public FriendshipTypes FriendshipType { get; set; }
+        public FriendStats Stats { get; set; }
+    }
+}

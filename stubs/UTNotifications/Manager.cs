@@ -1,0 +1,57 @@
+// Stand-in for the UTNotifications plugin (device local notifications): scheduled notifications
+// are kept in a list that can be read; scheduling again with the same id replaces that one.
+using System;
+using System.Collections.Generic;
+
+namespace UTNotifications
+{
+    /// <summary>One scheduled notification.</summary>
+    public class ScheduledNotification
+    {
+        public DateTime TriggerDateTime;
+        public string Title;
+        public string Text;
+        public int Id;
+        public IDictionary<string, string> UserData;
+        public string NotificationProfile;
+        public int BadgeNumber;
+    }
+
+    public class Manager
+    {
+        static readonly Manager instance = new Manager();
+
+        readonly List<ScheduledNotification> scheduled = new List<ScheduledNotification>();
+
+        public static Manager Instance
+        {
+            get { return instance; }
+        }
+
+        /// <summary>The notifications scheduled and not cancelled.</summary>
+        public IList<ScheduledNotification> ScheduledNotifications
+        {
+            get { return scheduled.AsReadOnly(); }
+        }
+
+        public void CancelAllNotifications()
+        {
+            scheduled.Clear();
+        }
+
+        public void ScheduleNotification(DateTime triggerDateTime, string title, string text, int id, IDictionary<string, string> userData, string notificationProfile, int badgeNumber, object buttons)
+        {
+            scheduled.RemoveAll(n => n.Id == id);
+            scheduled.Add(new ScheduledNotification
+            {
+                TriggerDateTime = triggerDateTime,
+                Title = title,
+                Text = text,
+                Id = id,
+                UserData = userData,
+                NotificationProfile = notificationProfile,
+                BadgeNumber = badgeNumber
+            });
+        }
+    }
+}

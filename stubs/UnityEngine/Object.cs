@@ -1,0 +1,172 @@
+// Stand-in for UnityEngine.Object: the base of every engine object (name, Instantiate, Destroy and
+// the engine's "a destroyed object equals null" rule).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        string m_Name;
+
+        /// <summary>True once the object was destroyed; such an object compares equal to null.</summary>
+        internal bool m_Destroyed;
+
+        public virtual string name
+        {
+            get { return m_Name; }
+            set { m_Name = value; }
+        }
+
+        #region Null semantics
+
+        static bool IsNull(Object o)
+        {
+            return ReferenceEquals(o, null) || o.m_Destroyed;
+        }
+
+        public static bool operator ==(Object x, Object y)
+        {
+            bool xNull = IsNull(x), yNull = IsNull(y);
+            if (xNull || yNull)
+                return xNull && yNull;
+            return ReferenceEquals(x, y);
+        }
+
+        public static bool operator !=(Object x, Object y)
+        {
+            return !(x == y);
+        }
+
+        public static implicit operator bool(Object exists)
+        {
+            return !IsNull(exists);
+        }
+
+        public override bool Equals(object other)
+        {
+            if (other != null && !(other is Object))
+                return false;
+            return this == (Object)other;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().Name + ")";
+        }
+
+        #endregion
+
+        #region Instantiate
+
+        /// <summary>
+        /// Copies an object. A GameObject (or a component, which copies its GameObject) is copied
+        /// with its whole tree; references inside the tree point to the copies afterwards. A copied
+        /// ScriptableObject gets OnEnable.
+        /// </summary>
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Instantiate((Object)original);
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            if (original == null)
+                throw new ArgumentException("The Object you want to instantiate is null.");
+
+            GameObject go = original as GameObject;
+            Component component = original as Component;
+            if (go != null || component != null)
+            {
+                Dictionary<Object, Object> map;
+                GameObject copy = ObjectCopier.CopyTree(go != null ? go : component.gameObject, out map);
+                return go != null ? (Object)copy : map[component];
+            }
+
+            ScriptableObject so = original as ScriptableObject;
+            if (so != null)
+            {
+                ScriptableObject copy = (ScriptableObject)ObjectCopier.CreateInstance(so.GetType());
+                ObjectCopier.CopySerializedFields(so, copy, new Dictionary<Object, Object>());
+                copy.name = so.name + "(Clone)";
+                copy.CallOnEnable();
+                return copy;
+            }
+
+            Object clone = (Object)original.MemberwiseClone();
+            clone.name = original.name + "(Clone)";
+            return clone;
+        }
+
+        #endregion
+
+        #region Destroy
+
+        /// <summary>
+        /// Destroys the object. During a frame step the destruction happens at the end of that step,
+        /// as in the engine; outside a frame step it happens at once.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+            if (obj == null)
+                return;
+            if (PlayerLoop.InStep)
+                PlayerLoop.DeferDestroy(obj);
+            else
+                obj.DestroyNow();
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            if (obj == null)
+                return;
+            obj.DestroyNow();
+        }
+
+        internal virtual void DestroyNow()
+        {
+            m_Destroyed = true;
+        }
+
+        #endregion
+
+        /// <summary>Finds a method by name on the type or its bases (any visibility, no parameters).</summary>
+        internal static MethodInfo FindMessage(Type type, string methodName)
+        {
+            for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                if (m != null)
+                    return m;
+            }
+            return null;
+        }
+
+        /// <summary>Calls an engine message (Awake, Start, ...); an exception is logged, as the engine does.</summary>
+        internal void SendMessageIfPresent(string methodName)
+        {
+            MethodInfo m = FindMessage(GetType(), methodName);
+            if (m == null)
+                return;
+            try
+            {
+                object result = m.Invoke(this, null);
+                // A Start written as a coroutine runs as one.
+                System.Collections.IEnumerator routine = result as System.Collections.IEnumerator;
+                MonoBehaviour mb = this as MonoBehaviour;
+                if (routine != null && mb != null)
+                    mb.StartCoroutine(routine);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+        }
+    }
+}
