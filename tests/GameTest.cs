@@ -17,7 +17,7 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-	static readonly string dataFolder = Path.Combine(AppContext.BaseDirectory, "data");
+	static readonly string dataFolder = Path.Combine(AppContext.BaseDirectory, "TestData");
 
 	protected GameTest()
 	{
