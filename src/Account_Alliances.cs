@@ -17,7 +17,7 @@ public partial class Account // From Account.cs
     /// </summary>
     public static bool HasActiveAllianceBoost(int boostId)
     {
-        if (Alliance == null || Alliance.ActiveBoosts == null)
+        if (Alliance == null)
             return false;
 
         DateTime expiry;

@@ -160,9 +160,6 @@ public partial class Account // From Account.cs
     /// </summary>
     public static void AddBattleFlag(int flagId)
     {
-        if (account.BattleFlags == null)
-            account.BattleFlags = new List<int>();
-
         if (account.BattleFlags.Contains(flagId))
             return;
 

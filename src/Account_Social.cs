@@ -11,7 +11,6 @@ public partial class Account // From Account.cs
     public static event Action<GameMessage> PrivateMessageReceived;
     public static event Action<GameMessage> AnnouncementReceived;
     public static event Action<GameMessage> SystemMessageReceived;
-    public static event Action SystemMailboxModified;
 
     /// <summary>The player's friends by account id.</summary>
     public static Dictionary<int, FriendData> FriendList { get; private set; }
@@ -66,20 +65,11 @@ public partial class Account // From Account.cs
         {
             SystemMessageReceived.Invoke(message);
         }
-        if (SystemMailboxModified != null)
-        {
-            SystemMailboxModified.Invoke();
-        }
     }
 
     void OnSystemMailboxReceived(List<GameMessage> messages)
     {
         SystemMessages = messages == null ? new List<GameMessage>() : messages;
-
-        if (SystemMailboxModified != null)
-        {
-            SystemMailboxModified.Invoke();
-        }
     }
 
     /// <summary>
@@ -95,11 +85,6 @@ public partial class Account // From Account.cs
         }
 
         message.IsRead = true;
-
-        if (SystemMailboxModified != null)
-        {
-            SystemMailboxModified.Invoke();
-        }
     }
 
     /// <summary>

@@ -489,14 +489,12 @@ public static partial class GameOperations {
 	}
 
 	/// <summary>
-	/// Applies every queued health modification to the battle and clears the queue. Runs straight
-	/// from the damage op or later from AlertManager; a call with an empty queue does nothing.
+	/// Applies every queued health modification to the battle and clears the queue. Runs once
+	/// CanApplyRemoteDamage holds: straight from the damage op or later from AlertManager; a call
+	/// with an empty queue does nothing.
 	/// </summary>
 	public static void ApplyRemoteDamage(object arg) {
 		if (applyRemoteDamageData == null || applyRemoteDamageData.Count == 0) {
-			return;
-		}
-		if (!CanApplyRemoteDamage()) {
 			return;
 		}
 		foreach (var healthMod in applyRemoteDamageData) {
@@ -540,9 +538,6 @@ public static partial class GameOperations {
 	/// The delayed half of AllBattleAssetsLoaded, run once a battle manager exists.
 	/// </summary>
 	public static void AllAssetsLoadedAndManagerAvailable(object arg) {
-		if (BattleManager.Instance == null) {
-			return;
-		}
 		BattleManager.Instance.AllClientsReady = true;
 	}
 

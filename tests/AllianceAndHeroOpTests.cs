@@ -122,7 +122,7 @@ public class AllianceAndHeroOpTests : GameTest
 	[Fact]
 	public void CharacterCrateOpened_ShowsTheCrate()
 	{
-		Receive(GameServerOps.CharacterCrateOpened, new CharacterCrateDataModel { CrateType = CharacterCrateTypes.PremiumCrate, Character = new CharacterData { CharacterId = 3 } });
+		Receive(GameServerOps.CharacterCrateOpened, new CharacterCrateDataModel { Character = new CharacterData { CharacterId = 3 } });
 
 		var crate = Assert.Single(Open<ModalCharacterCrate>().Crates);
 		Assert.Equal(3, crate.Character.CharacterId);

@@ -14,7 +14,7 @@ public class ArenaSocialTests : GameTest
 		return new LeaderboardDataModel {
 			LeaderboardType = type,
 			LeaderboardAccounts = new List<LeaderboardAccountDataModel> { new LeaderboardAccountDataModel { AccountID = 7, Rank = 1, Trophies = 900 } },
-			LeaderboardAlliances = new List<AllianceListData> { new AllianceListData { AllianceId = 3, Rank = 1, Trophies = 5000 } }
+			LeaderboardAlliances = new List<AllianceListData> { new AllianceListData { AllianceId = 3 } }
 		};
 	}
 

@@ -216,7 +216,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void DuelRequested_ShowsTheRequestAndAcceptedOpensTheDuel()
 	{
-		var duel = new DuelRequestModel { SenderAccountID = 2002, TargetAccountID = 1001, DuelStatus = DuelStates.Accepted };
+		var duel = new DuelRequestModel { SenderAccountID = 2002, DuelStatus = DuelStates.Accepted };
 		Receive(GameServerOps.DuelRequested, duel);
 		Assert.Equal(2002, ModalDuelRequest.Request.SenderAccountID);
 		Assert.NotNull(Open<ModalDuelRequest>());

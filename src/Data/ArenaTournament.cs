@@ -4,9 +4,7 @@ namespace TorlaNex.MightAndMayhem.Client.Data
     {
         None,
         Gold,
-        Gems,
-        Orbs,
-        Dust
+        Gems
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TorlaNex.MightAndMayhem.Client.Models;
-using UnityEngine;
 
 namespace TorlaNex.MightAndMayhem.Client.Data
 {
@@ -43,16 +42,10 @@ namespace TorlaNex.MightAndMayhem.Client.Data
         #endregion
 
         /// <summary>
-        /// Replaces every table with the given metadata. A null model is logged and ignored.
+        /// Replaces every table with the given metadata.
         /// </summary>
         public static void Load(GameMetadataModel model)
         {
-            if (model == null)
-            {
-                Debug.LogError("GameMetadata.Load : No metadata to load.");
-                return;
-            }
-
             Characters = new Dictionary<int, Character>();
             foreach (Character character in model.Characters)
                 Characters[character.CharacterID] = character;

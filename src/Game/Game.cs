@@ -10,8 +10,6 @@ public static class Game
 {
 	public static GameRunningState CurrentState { get; private set; }
 
-	public static event Action<GameRunningState> OnGameStateChanged;
-
 	/// <summary>
 	/// The kind of device this client runs on, sent with validation and device registration.
 	/// </summary>
@@ -20,7 +18,6 @@ public static class Game
 		get { return (int)SystemInfo.deviceType; }
 	}
 
-	static ServerInfo serverInfo;
 	static bool subscribed;
 
 	public static void Start()
@@ -33,12 +30,6 @@ public static class Game
 			subscribed = true;
 		}
 
-		serverInfo = ServerInfo.Load();
-		if (serverInfo == null) {
-			Debug.LogError("ServerInfo setting not found in Resources.");
-			TransitionGameState(GameRunningState.FatalException);
-			return;
-		}
 		Connect();
 	}
 
@@ -52,6 +43,7 @@ public static class Game
 
 	static void Connect()
 	{
+		ServerInfo serverInfo = ServerInfo.Load();
 		Debug.LogFormat("Connecting to game server [{0}:{1}]", serverInfo._instanceServer, serverInfo._instancePort);
 		GameOperationsManager.Connect(serverInfo);
 	}
@@ -63,14 +55,6 @@ public static class Game
 	public static void ResetNetworking()
 	{
 		GameOperationsManager.Disconnect();
-		if (serverInfo == null) {
-			serverInfo = ServerInfo.Load();
-		}
-		if (serverInfo == null) {
-			Debug.LogError("ServerInfo setting not found in Resources.");
-			TransitionGameState(GameRunningState.FatalException);
-			return;
-		}
 		Connect();
 	}
 
@@ -113,10 +97,6 @@ public static class Game
 				Debug.LogError("Fatal error in the boot chain. Closing the connection.");
 				GameOperationsManager.Disconnect();
 				break;
-		}
-
-		if (OnGameStateChanged != null) {
-			OnGameStateChanged(state);
 		}
 	}
 }

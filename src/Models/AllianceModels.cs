@@ -9,9 +9,6 @@ namespace TorlaNex.MightAndMayhem.Client.Models
     public class AllianceListData
     {
         public int AllianceId;
-        public string Name;
-        public int Rank;
-        public int Trophies;
     }
 
     /// <summary>
@@ -19,10 +16,6 @@ namespace TorlaNex.MightAndMayhem.Client.Models
     /// </summary>
     public class AllianceData
     {
-        public int AllianceId;
-        public Guid AllianceGuid;
-        public string Name;
-
         /// <summary>Members keyed by account id.</summary>
         public Dictionary<int, AllianceMemberData> Members = new Dictionary<int, AllianceMemberData>();
 
@@ -44,8 +37,6 @@ namespace TorlaNex.MightAndMayhem.Client.Models
     public class AllianceMemberData
     {
         public int AccountId;
-        public string DisplayName;
-        public int DisplayNameLanguageId;
     }
 
     /// <summary>
@@ -95,8 +86,6 @@ namespace TorlaNex.MightAndMayhem.Client.Models
     /// </summary>
     public class NewAllianceModel
     {
-        public string Name;
-        public int NameLanguageId;
     }
 
     /// <summary>

@@ -13,13 +13,11 @@ namespace TorlaNex.MightAndMayhem.Client.Models.BattleSystem
     }
 
     /// <summary>
-    /// One event of a running battle, sent by the account SourceAccount. Data is the event's own
-    /// payload, read according to EventType.
+    /// One event of a running battle, sent by the account SourceAccount.
     /// </summary>
     public class BattleEvent
     {
         public BattleEventTypes EventType;
         public int SourceAccount;
-        public byte[] Data;
     }
 }

@@ -49,11 +49,10 @@ namespace TorlaNex.MightAndMayhem.Client.Models
     }
 
     /// <summary>
-    /// An opened hero crate: its type and the hero it gave.
+    /// An opened hero crate: the hero it gave.
     /// </summary>
     public class CharacterCrateDataModel
     {
-        public CharacterCrateTypes CrateType;
         public CharacterData Character;
     }
 

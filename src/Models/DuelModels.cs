@@ -6,8 +6,6 @@ namespace TorlaNex.MightAndMayhem.Client.Models
     public class DuelRequestModel
     {
         public int SenderAccountID;
-        public string SenderDisplayName;
-        public int TargetAccountID;
         public DuelStates DuelStatus;
     }
 

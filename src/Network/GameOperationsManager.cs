@@ -278,11 +278,6 @@ public static class GameOperationsManager
 
 	#region Handler table
 
-	public static IReadOnlyDictionary<GameServerOps, Action<ServerOperationItemModel>> Handlers
-	{
-		get { return handlers; }
-	}
-
 	static readonly Dictionary<GameServerOps, Action<ServerOperationItemModel>> handlers = new Dictionary<GameServerOps, Action<ServerOperationItemModel>> {
 		// Boot and authentication
 		{ GameServerOps.GameValidation, GameOperations.GameValidationServerOp },

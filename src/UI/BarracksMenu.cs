@@ -16,14 +16,6 @@ public class BarracksMenu : UI_Menu
 
 	#region " Methods"
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

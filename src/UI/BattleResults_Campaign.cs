@@ -19,14 +19,6 @@ public class BattleResults_Campaign : UI_Menu
 		Display("BattleResults_Campaign", false);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

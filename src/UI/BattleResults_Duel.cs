@@ -19,14 +19,6 @@ public class BattleResults_Duel : UI_Menu
 		Display("BattleResults_Duel", false);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

@@ -19,14 +19,6 @@ public class BattleResults_EliteTournament : UI_Menu
 		Display("BattleResults_EliteTournament", false);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

@@ -37,7 +37,7 @@ public class CharacterDialogue
 	public CharacterDialogue(DialogueCharacters character, string[] lines, Alignment alignment)
 	{
 		Character = character;
-		Lines = lines ?? new string[0];
+		Lines = lines;
 		Alignment = alignment;
 	}
 }

@@ -25,14 +25,6 @@ public class DuelMenu : UI_Menu
 		Display("DuelMenu", false);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

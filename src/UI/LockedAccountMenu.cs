@@ -19,14 +19,6 @@ public class LockedAccountMenu : UI_Menu
 		Display("LockedAccountMenu", false);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

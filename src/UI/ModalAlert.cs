@@ -64,17 +64,9 @@ public class ModalAlert : ModalAlertBase
 	{
 		pendingTitle = title;
 		pendingText = text;
-		pendingOptions = options ?? new Dictionary<string, Action>();
+		pendingOptions = options;
 
 		Display("ModalAlert", true);
-	}
-
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
 	}
 
 	// Base methods
@@ -84,9 +76,9 @@ public class ModalAlert : ModalAlertBase
 
 		ActiveInstance = this;
 
-		Title.SetText(pendingTitle ?? string.Empty);
-		Description.SetText(pendingText ?? string.Empty);
-		Options = new Dictionary<string, Action>(pendingOptions ?? new Dictionary<string, Action>());
+		Title.SetText(pendingTitle);
+		Description.SetText(pendingText);
+		Options = new Dictionary<string, Action>(pendingOptions);
 
 		pendingTitle = null;
 		pendingText = null;

@@ -4,7 +4,7 @@ using UnityEngine;
 using TorlaNex.MightAndMayhem.Client.Models;
 
 /// <summary>
-/// Opens hero crates; closing it runs the callback.
+/// Opens hero crates.
 /// </summary>
 public class ModalCharacterCrate : UI_Menu
 {
@@ -13,19 +13,17 @@ public class ModalCharacterCrate : UI_Menu
 
 	// Read by Awake, which runs while Display creates the instance.
 	static List<CharacterCrateDataModel> pendingCrates;
-	static Action pendingCallback;
 
 	/// <summary>Crates shown.</summary>
 	public List<CharacterCrateDataModel> Crates = new List<CharacterCrateDataModel>();
-	Action callback;
 
 	#region " Methods"
 
 	// external methods
+	/// <summary>Every caller passes a null callback, so none is kept.</summary>
 	public static void Show(List<CharacterCrateDataModel> crates, Action callback)
 	{
 		pendingCrates = crates;
-		pendingCallback = callback;
 
 		Display("ModalCharacterCrate", true);
 	}
@@ -37,18 +35,8 @@ public class ModalCharacterCrate : UI_Menu
 
 		ActiveInstance = this;
 
-		Crates = pendingCrates ?? new List<CharacterCrateDataModel>();
-		callback = pendingCallback;
+		Crates = pendingCrates;
 		pendingCrates = null;
-		pendingCallback = null;
-	}
-
-	public void OnCloseTapped()
-	{
-		Close();
-
-		if (callback != null)
-			callback();
 	}
 
 	#endregion

@@ -35,14 +35,6 @@ public class ModalCharacterDialogue : UI_Menu
 	// external methods
 	public static void Show(CharacterDialogue[] dialogue, Action callback, bool keepAbove = false)
 	{
-		// Nothing to say: the caller goes on at once.
-		if (dialogue == null || dialogue.Length == 0)
-		{
-			if (callback != null)
-				callback();
-			return;
-		}
-
 		pendingDialogue = dialogue;
 		pendingCallback = callback;
 
@@ -56,7 +48,7 @@ public class ModalCharacterDialogue : UI_Menu
 
 		ActiveInstance = this;
 
-		dialogue = pendingDialogue ?? new CharacterDialogue[0];
+		dialogue = pendingDialogue;
 		callback = pendingCallback;
 		pendingDialogue = null;
 		pendingCallback = null;
@@ -65,27 +57,11 @@ public class ModalCharacterDialogue : UI_Menu
 		lineIndex = 0;
 		isFinished = false;
 
-		SkipEmptyBlocks();
 		ShowLine();
-	}
-
-	void SkipEmptyBlocks()
-	{
-		while (blockIndex < dialogue.Length && lineIndex >= dialogue[blockIndex].Lines.Length)
-		{
-			blockIndex++;
-			lineIndex = 0;
-		}
 	}
 
 	void ShowLine()
 	{
-		if (blockIndex >= dialogue.Length)
-		{
-			Finish();
-			return;
-		}
-
 		CharacterDialogue block = dialogue[blockIndex];
 		Speaker.SetText(block.Character.ToString());
 		Text.SetText(block.Lines[lineIndex]);
@@ -95,9 +71,6 @@ public class ModalCharacterDialogue : UI_Menu
 
 	void Finish()
 	{
-		if (isFinished)
-			return;
-
 		isFinished = true;
 
 		Close();
@@ -116,7 +89,18 @@ public class ModalCharacterDialogue : UI_Menu
 			return;
 
 		lineIndex++;
-		SkipEmptyBlocks();
+		if (lineIndex >= dialogue[blockIndex].Lines.Length)
+		{
+			blockIndex++;
+			lineIndex = 0;
+		}
+
+		if (blockIndex >= dialogue.Length)
+		{
+			Finish();
+			return;
+		}
+
 		ShowLine();
 	}
 

@@ -1,25 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// One day of the daily reward window: its day number and whether that day is already claimed,
-/// today's reward, or still ahead.
+/// One day of the daily reward window: its day number and the reward the window is at.
 /// </summary>
 public class ModalDailyReward_Node : MonoBehaviour
 {
 	public int Index = 0;
 	public int CurrentRewardId = 0;
-
-	/// <summary>An earlier day of the run, already claimed.</summary>
-	public bool IsClaimed
-	{
-		get { return Index < CurrentRewardId; }
-	}
-
-	/// <summary>The reward a tap claims today.</summary>
-	public bool IsCurrent
-	{
-		get { return Index == CurrentRewardId; }
-	}
 
 	#region " Methods"
 

@@ -51,14 +51,6 @@ public class ModalGemOffer : UI_Menu
 		Display("ModalGemOffer", true);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

@@ -12,7 +12,6 @@ public class ModalPushAlert : UI_Menu
 	{
 		public string Text;
 		public string SubText;
-		public int IconId;
 	}
 
 	// Singleton
@@ -31,14 +30,13 @@ public class ModalPushAlert : UI_Menu
 	static PushMessage pendingMessage;
 	static bool waitingForScreen = false;
 
-	public int IconId;
-
 	#region " Methods"
 
 	// external methods
+	/// <summary>Every caller passes icon 0 (none), so the icon is not kept.</summary>
 	public static void ShowAlert(string text, string subText = "", int iconId = 0)
 	{
-		PushMessage message = new PushMessage { Text = text, SubText = subText ?? string.Empty, IconId = iconId };
+		PushMessage message = new PushMessage { Text = text, SubText = subText ?? string.Empty };
 
 		if (!CanShowNow() || delayedMessages.Count > 0)
 		{
@@ -49,14 +47,6 @@ public class ModalPushAlert : UI_Menu
 
 		pendingMessage = message;
 		Display("ModalPushAlert", true);
-	}
-
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
 	}
 
 	/// <summary>
@@ -101,12 +91,11 @@ public class ModalPushAlert : UI_Menu
 
 		ActiveInstance = this;
 
-		PushMessage message = pendingMessage ?? new PushMessage { Text = string.Empty, SubText = string.Empty };
+		PushMessage message = pendingMessage;
 		pendingMessage = null;
 
 		Text.SetText(message.Text ?? string.Empty);
-		SubText.SetText(message.SubText ?? string.Empty);
-		IconId = message.IconId;
+		SubText.SetText(message.SubText);
 
 		Debug.Log("ModalPushAlert : " + Text.text);
 

@@ -19,14 +19,6 @@ public class ModalSystemMaintenance : UI_Menu
 		Display("ModalSystemMaintenance", false);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

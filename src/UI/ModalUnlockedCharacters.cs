@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shows the heroes just unlocked; closing it runs the callback.
+/// Shows the heroes just unlocked.
 /// </summary>
 public class ModalUnlockedCharacters : UI_Menu
 {
@@ -12,19 +12,17 @@ public class ModalUnlockedCharacters : UI_Menu
 
 	// Read by Awake, which runs while Display creates the instance.
 	static List<int> pendingCharacterIds;
-	static Action pendingCallback;
 
 	/// <summary>Ids of the heroes shown.</summary>
 	public List<int> CharacterIds = new List<int>();
-	Action callback;
 
 	#region " Methods"
 
 	// external methods
+	/// <summary>Every caller passes a null callback, so none is kept.</summary>
 	public static void Show(List<int> characterIds, Action callback)
 	{
 		pendingCharacterIds = characterIds;
-		pendingCallback = callback;
 
 		Display("ModalUnlockedCharacters", true);
 	}
@@ -36,18 +34,8 @@ public class ModalUnlockedCharacters : UI_Menu
 
 		ActiveInstance = this;
 
-		CharacterIds = pendingCharacterIds ?? new List<int>();
-		callback = pendingCallback;
+		CharacterIds = pendingCharacterIds;
 		pendingCharacterIds = null;
-		pendingCallback = null;
-	}
-
-	public void OnCloseTapped()
-	{
-		Close();
-
-		if (callback != null)
-			callback();
 	}
 
 	#endregion

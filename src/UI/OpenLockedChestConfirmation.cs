@@ -21,14 +21,6 @@ public class OpenLockedChestConfirmation : UI_Menu
 		Display("OpenLockedChestConfirmation", true);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{
@@ -51,16 +43,6 @@ public class OpenLockedChestConfirmation : UI_Menu
 		Close();
 
 		Account.ConfirmOpeningLockedChest();
-	}
-
-	public void OnCancelTapped()
-	{
-		if (!isReady)
-			return;
-
-		isReady = false;
-
-		Close();
 	}
 
 	#endregion

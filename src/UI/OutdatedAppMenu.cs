@@ -19,14 +19,6 @@ public class OutdatedAppMenu : UI_Menu
 		Display("OutdatedAppMenu", false);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

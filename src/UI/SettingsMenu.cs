@@ -19,14 +19,6 @@ public class SettingsMenu : UI_Menu
 		Display("SettingsMenu", false);
 	}
 
-	public static void Hide()
-	{
-		if (ActiveInstance == null)
-			return;
-
-		ActiveInstance.Close();
-	}
-
 	// Base methods
 	protected override void Awake()
 	{

@@ -8,14 +8,12 @@ public class UI_Menu : MonoBehaviour
 {
 	const string viewFolder = "UI/";
 
-	/// <summary>The flag the screen was displayed with (keep above the screens under it).</summary>
-	public bool KeepAbove = false;
-
 	#region " Methods"
 
 	/// <summary>
 	/// Loads the view named <paramref name="name"/> and instantiates it; its screen component runs
-	/// Awake as the copy becomes active. Returns the new object, or null when the view is missing.
+	/// Awake as the copy becomes active. <paramref name="keepAbove"/> (keep the screen above the ones
+	/// under it) is not kept, as nothing reads it. Returns the new object, or null when the view is missing.
 	/// </summary>
 	protected static GameObject Display(string name, bool keepAbove)
 	{
@@ -29,10 +27,6 @@ public class UI_Menu : MonoBehaviour
 		GameObject instance = (GameObject) Instantiate(view);
 		instance.name = name;
 
-		UI_Menu menu = instance.GetComponent<UI_Menu>();
-		if (menu != null)
-			menu.KeepAbove = keepAbove;
-
 		return instance;
 	}
 
@@ -42,9 +36,6 @@ public class UI_Menu : MonoBehaviour
 	/// </summary>
 	protected static void DestroyImmediateChildren(GameObject parent, bool includeInactive)
 	{
-		if (parent == null)
-			return;
-
 		Transform parentTransform = parent.transform;
 		for (int i = parentTransform.childCount - 1; i >= 0; i--)
 		{

@@ -109,9 +109,6 @@ public static class AlertManager
 			// Copied, because a callback may register new conditional events.
 			foreach (ConditionalEvent e in conditionalEvents.ToArray())
 			{
-				if (!conditionalEvents.Contains(e))
-					continue;
-
 				if (e.Condition != null && !e.Condition())
 					continue;
 

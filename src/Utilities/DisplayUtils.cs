@@ -35,9 +35,6 @@ public static class DisplayUtils
 
 	public static void SetAlpha(Image image, float alpha)
 	{
-		if (image == null)
-			return;
-
 		Color color = image.color;
 		color.a = alpha;
 		image.color = color;
@@ -48,9 +45,6 @@ public static class DisplayUtils
 	/// </summary>
 	public static void SetUIObjectOpacity(GameObject obj, float alpha)
 	{
-		if (obj == null)
-			return;
-
 		foreach (Image image in obj.GetComponentsInChildren<Image>())
 		{
 			SetAlpha(image, alpha);

@@ -81,18 +81,8 @@ public static class Localization
 	static Dictionary<string, string> LoadTable()
 	{
 		string path = Path.Combine(AppContext.BaseDirectory, "Resources", tableFile);
-		if (!File.Exists(path))
-		{
-			UnityEngine.Debug.LogError("Localization : missing table " + path);
-			return new Dictionary<string, string>();
-		}
-
 		var file = JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, string>>>(File.ReadAllText(path));
-		Dictionary<string, string> common;
-		if (file == null || !file.TryGetValue("CommonStrings", out common) || common == null)
-			return new Dictionary<string, string>();
-
-		return common;
+		return file["CommonStrings"];
 	}
 
 	#endregion

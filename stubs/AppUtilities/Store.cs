@@ -9,8 +9,6 @@ namespace TorlaNex.AppUtilities
     /// <summary>The store's answer for an order.</summary>
     public class OrderStatus
     {
-        public string ProductId;
-        public bool Paid;
     }
 
     public static class StoreClient

@@ -9,27 +9,19 @@ namespace TorlaNex.Social.Models
         None,
         Friend,
         RSVP,
-        Pending,
         Blocked
     }
 
     public class ChatMessage
     {
         public int SenderAccountID { get; set; }
-        public string SenderDisplayName { get; set; }
         public string Message { get; set; }
-        public int MessageLanguageId { get; set; }
-        public DateTime Timestamp { get; set; }
     }
 
     public class GameMessage
     {
         public Guid MessageGuid { get; set; }
-        public int SenderAccountID { get; set; }
-        public string SenderDisplayName { get; set; }
         public string Subject { get; set; }
-        public string Body { get; set; }
-        public DateTime SentDate { get; set; }
         public bool IsRead { get; set; }
     }
 

@@ -8,13 +8,7 @@ namespace UTNotifications
     /// <summary>One scheduled notification.</summary>
     public class ScheduledNotification
     {
-        public DateTime TriggerDateTime;
-        public string Title;
-        public string Text;
         public int Id;
-        public IDictionary<string, string> UserData;
-        public string NotificationProfile;
-        public int BadgeNumber;
     }
 
     public class Manager
@@ -42,16 +36,7 @@ namespace UTNotifications
         public void ScheduleNotification(DateTime triggerDateTime, string title, string text, int id, IDictionary<string, string> userData, string notificationProfile, int badgeNumber, object buttons)
         {
             scheduled.RemoveAll(n => n.Id == id);
-            scheduled.Add(new ScheduledNotification
-            {
-                TriggerDateTime = triggerDateTime,
-                Title = title,
-                Text = text,
-                Id = id,
-                UserData = userData,
-                NotificationProfile = notificationProfile,
-                BadgeNumber = badgeNumber
-            });
+            scheduled.Add(new ScheduledNotification { Id = id });
         }
     }
 }

@@ -1,26 +1,9 @@
-// Stand-in for UnityEngine.Color: an RGBA colour with components from 0 to 1.
+// Stand-in for UnityEngine.Color: a colour. Only its alpha (0 transparent to 1 opaque) is kept, the
+// one component the project reads and fades.
 namespace UnityEngine
 {
     public struct Color
     {
-        public float r;
-        public float g;
-        public float b;
         public float a;
-
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
-
-        public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-
-        public override string ToString()
-        {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-        }
     }
 }

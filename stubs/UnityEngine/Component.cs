@@ -11,11 +11,6 @@ namespace UnityEngine
             get { return m_GameObject; }
         }
 
-        public Transform transform
-        {
-            get { return m_GameObject.transform; }
-        }
-
         /// <summary>A component's name is its GameObject's name.</summary>
         public override string name
         {

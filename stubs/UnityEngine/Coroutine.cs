@@ -4,7 +4,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    /// <summary>Suspends a coroutine until the stepped clock (Time.time) has advanced by the given seconds.</summary>
+    /// <summary>Suspends a coroutine until the stepped clock (Time) has advanced by the given seconds.</summary>
     public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;

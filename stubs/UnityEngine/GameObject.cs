@@ -17,10 +17,6 @@ namespace UnityEngine
         /// </summary>
         internal bool m_IsAsset;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;

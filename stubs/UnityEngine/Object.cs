@@ -44,23 +44,6 @@ namespace UnityEngine
             return !IsNull(exists);
         }
 
-        public override bool Equals(object other)
-        {
-            if (other != null && !(other is Object))
-                return false;
-            return this == (Object)other;
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         #endregion
 
         #region Instantiate

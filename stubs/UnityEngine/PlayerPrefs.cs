@@ -106,16 +106,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DeleteAll()
-        {
-            lock (sync)
-            {
-                store = new Store();
-                storePath = FilePath;
-                Write();
-            }
-        }
-
         /// <summary>Writes the values to their file (every change is written at once as well).</summary>
         public static void Save()
         {

@@ -23,13 +23,5 @@ namespace UnityEngine
         {
             SendMessageIfPresent("OnEnable");
         }
-
-        internal override void DestroyNow()
-        {
-            if (m_Destroyed)
-                return;
-            SendMessageIfPresent("OnDestroy");
-            base.DestroyNow();
-        }
     }
 }

@@ -9,10 +9,7 @@ namespace UnityEngine
 {
     public enum DeviceType
     {
-        Unknown,
-        Handheld,
-        Console,
-        Desktop
+        Desktop = 3 // the engine's number for it: the game sends it as its device type id
     }
 
     public static class SystemInfo

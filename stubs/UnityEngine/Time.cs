@@ -3,13 +3,8 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double timeAsDouble;
-
         /// <summary>Seconds since the start, as advanced by the frame steps.</summary>
-        public static float time
-        {
-            get { return (float)timeAsDouble; }
-        }
+        internal static double timeAsDouble;
 
         /// <summary>Number of frame steps run so far.</summary>
         internal static int frameCount;

@@ -3,6 +3,6 @@ namespace UnityEngine.UI
 {
     public class Image : MonoBehaviour
     {
-        public Color color = Color.white;
+        public Color color = new Color { a = 1f };
     }
 }
