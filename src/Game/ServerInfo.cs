@@ -20,16 +20,9 @@ public class ServerInfo : ScriptableObject
 	public string _relayServer;
 	public int _relayPort;
 
-	/// <summary>
-	/// Returns null when the asset is missing.
-	/// </summary>
 	public static ServerInfo Load()
 	{
 		var info = Resources.Load(path, typeof(ServerInfo)) as ServerInfo;
-		if (info == null) {
-			return null;
-		}
-
 		int port;
 		var portSetting = Environment.GetEnvironmentVariable(PortVariable);
 		if (!string.IsNullOrEmpty(portSetting) && int.TryParse(portSetting, out port)) {
