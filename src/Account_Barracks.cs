@@ -81,8 +81,10 @@ public partial class Account // From Account.cs
     }
 
     /// <summary>
-    /// Finishes a training hero at once for gems, as ReviveCharacter does for a fallen one. The
-    /// source (the screen that asked) is only logged.
+    /// Finishes a training hero at once for gems through ReviveCharacter, which pays and finishes
+    /// a hero that is already training. The gems are checked here first, because ReviveCharacter
+    /// turns a hero it cannot pay for into a fallen one. The source (the screen that asked) is only
+    /// logged.
     /// </summary>
     public static bool FinishTraining(Guid characterGuid, string source)
     {
@@ -107,24 +109,9 @@ public partial class Account // From Account.cs
             return false;
         }
 
-        Gems -= finishCost;
-        characterData.CompletionTime = ServerTime.Now;
-
         Analytics.EGGLog("hero_finish_training", -finishCost, characterData.CharacterId, source);
 
-        //update character item in the pool
-        if (CharacterModified != null) { CharacterModified(characterGuid); }
-        //update the UI
-        if (BarracksModified != null) { BarracksModified(); }
-
-        // The training-finished alert queued for this hero fires now.
-        if (ins.TrainingLog.ContainsKey(characterGuid))
-        {
-            AlertManager.TriggerEvent(ins.TrainingLog[characterGuid]);
-        }
-
-        GameOperations.RequestFinishTraining(characterGuid, finishCost);
-        return true;
+        return ReviveCharacter(characterGuid);
     }
 
     /// <summary>

@@ -187,12 +187,10 @@ public static partial class GameOperations {
 		if (quest == null) {
 			return;
 		}
-		if (Account.account != null && Account.account.DailyQuests != null) {
-			for (int i = 0; i < Account.account.DailyQuests.Count; i++) {
-				if (Account.account.DailyQuests[i].ID == quest.ID) {
-					Account.account.DailyQuests[i] = quest;
-					break;
-				}
+		for (int i = 0; i < Account.account.DailyQuests.Count; i++) {
+			if (Account.account.DailyQuests[i].ID == quest.ID) {
+				Account.account.DailyQuests[i] = quest;
+				break;
 			}
 		}
 		if (OnDailyQuestProgressModified != null) {
@@ -219,7 +217,7 @@ public static partial class GameOperations {
 	/// </summary>
 	public static void DailyQuestsReceivedServerOp(ServerOperationItemModel sop) {
 		var quests = OpSerializer<List<DailyQuestData>>.Deserialize(sop.data);
-		if (Account.account != null && quests != null) {
+		if (quests != null) {
 			Account.account.DailyQuests = quests;
 		}
 		if (OnDailyQuestsReceived != null) {
@@ -232,7 +230,7 @@ public static partial class GameOperations {
 	/// </summary>
 	public static void DailyRewardOptionsReceivedServerOp(ServerOperationItemModel sop) {
 		var options = OpSerializer<List<int>>.Deserialize(sop.data);
-		if (Account.account != null && options != null) {
+		if (options != null) {
 			Account.account.DailyRewardOptions = options;
 		}
 		if (OnDailyRewardOptionsReceived != null) {

@@ -94,13 +94,17 @@ public static class GameOperationsManager
 		lock (sync) {
 			current = client;
 		}
-		if (!IsConnected || current == null || QueuedClientCount == 0) {
+		if (!IsConnected || current == null) {
+			return;
+		}
+		var items = DequeueClientOps();
+		if (items.Count == 0) {
 			return;
 		}
 
 		// All frames of one step go out in one send, so their order on the wire is the queue order.
 		var stream = new MemoryStream();
-		foreach (var item in DequeueClientOps()) {
+		foreach (var item in items) {
 			var frame = OpFrame.Encode((int)item.op, item.data);
 			stream.Write(frame, 0, frame.Length);
 		}
@@ -193,7 +197,7 @@ public static class GameOperationsManager
 	static void Receive(iTcpNetworkClient c, byte[] buffer, int offset, int count)
 	{
 		lock (sync) {
-			if (client != c || reader == null) {
+			if (client != c) {
 				return;
 			}
 			reader.Append(buffer, offset, count);

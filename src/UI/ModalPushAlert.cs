@@ -36,7 +36,7 @@ public class ModalPushAlert : UI_Menu
 	/// <summary>Every caller passes icon 0 (none), so the icon is not kept.</summary>
 	public static void ShowAlert(string text, string subText = "", int iconId = 0)
 	{
-		PushMessage message = new PushMessage { Text = text, SubText = subText ?? string.Empty };
+		PushMessage message = new PushMessage { Text = text, SubText = subText };
 
 		if (!CanShowNow() || delayedMessages.Count > 0)
 		{
@@ -94,7 +94,7 @@ public class ModalPushAlert : UI_Menu
 		PushMessage message = pendingMessage;
 		pendingMessage = null;
 
-		Text.SetText(message.Text ?? string.Empty);
+		Text.SetText(message.Text);
 		SubText.SetText(message.SubText);
 
 		Debug.Log("ModalPushAlert : " + Text.text);

@@ -109,13 +109,12 @@ public static class AlertManager
 			// Copied, because a callback may register new conditional events.
 			foreach (ConditionalEvent e in conditionalEvents.ToArray())
 			{
-				if (e.Condition != null && !e.Condition())
+				if (!e.Condition())
 					continue;
 
 				conditionalEvents.Remove(e);
 
-				if (e.Callback != null)
-					e.Callback(null);
+				e.Callback(null);
 			}
 		}
 	}

@@ -6,7 +6,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using TorlaNex.Authentication.Client.Models;
@@ -23,7 +22,9 @@ public static class Program
 	/// </summary>
 	public static int Main(string[] args)
 	{
-		int port = DefaultPort();
+		// The client's own setting (src/Resources/ServerInfo.json, copied beside this program), with
+		// GAME_SERVER_PORT applied by ServerInfo.Load.
+		int port = ServerInfo.Load()._instancePort;
 		dataFolder = Path.Combine(AppContext.BaseDirectory, "data");
 		for (int i = 0; i + 1 < args.Length; i += 2) {
 			if (args[i] == "--port") {
@@ -45,20 +46,6 @@ public static class Program
 		while (true) {
 			var socket = listener.AcceptSocket();
 			Task.Run(() => Serve(socket));
-		}
-	}
-
-	static int DefaultPort()
-	{
-		int port;
-		var setting = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
-		if (!string.IsNullOrEmpty(setting) && int.TryParse(setting, out port)) {
-			return port;
-		}
-		// The client's own setting (src/Resources/ServerInfo.json), copied beside this program.
-		var path = Path.Combine(AppContext.BaseDirectory, "Resources", "ServerInfo.json");
-		using (var doc = JsonDocument.Parse(File.ReadAllText(path))) {
-			return doc.RootElement.GetProperty("fields").GetProperty("_instancePort").GetInt32();
 		}
 	}
 

@@ -28,7 +28,7 @@ namespace UnityEngine
             get { return true; }
         }
 
-        /// <summary>Raised by Quit; the host ends its frame loop on it.</summary>
+        /// <summary>Raised by Quit, so a host or test can see that the game asked to quit.</summary>
         public static event Action quitting;
 
         public static void Quit()

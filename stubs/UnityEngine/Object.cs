@@ -49,9 +49,9 @@ namespace UnityEngine
         #region Instantiate
 
         /// <summary>
-        /// Copies an object. A GameObject (or a component, which copies its GameObject) is copied
-        /// with its whole tree; references inside the tree point to the copies afterwards. A copied
-        /// ScriptableObject gets OnEnable.
+        /// Copies an object: the project copies views (GameObjects) and ScriptableObject assets. A
+        /// GameObject is copied with its whole tree; references inside the tree point to the copies
+        /// afterwards. A copied ScriptableObject gets OnEnable.
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -64,27 +64,15 @@ namespace UnityEngine
                 throw new ArgumentException("The Object you want to instantiate is null.");
 
             GameObject go = original as GameObject;
-            Component component = original as Component;
-            if (go != null || component != null)
-            {
-                Dictionary<Object, Object> map;
-                GameObject copy = ObjectCopier.CopyTree(go != null ? go : component.gameObject, out map);
-                return go != null ? (Object)copy : map[component];
-            }
+            if (go != null)
+                return ObjectCopier.CopyTree(go);
 
-            ScriptableObject so = original as ScriptableObject;
-            if (so != null)
-            {
-                ScriptableObject copy = (ScriptableObject)ObjectCopier.CreateInstance(so.GetType());
-                ObjectCopier.CopySerializedFields(so, copy, new Dictionary<Object, Object>());
-                copy.name = so.name + "(Clone)";
-                copy.CallOnEnable();
-                return copy;
-            }
-
-            Object clone = (Object)original.MemberwiseClone();
-            clone.name = original.name + "(Clone)";
-            return clone;
+            ScriptableObject so = (ScriptableObject)original;
+            ScriptableObject copy = (ScriptableObject)ObjectCopier.CreateInstance(so.GetType());
+            ObjectCopier.CopySerializedFields(so, copy, new Dictionary<Object, Object>());
+            copy.name = so.name + "(Clone)";
+            copy.CallOnEnable();
+            return copy;
         }
 
         #endregion

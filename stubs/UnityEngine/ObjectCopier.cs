@@ -21,9 +21,9 @@ namespace UnityEngine
         /// Copies a GameObject and its children. The copy is a root object of the scene (not an
         /// asset); once every field is bound, the behaviours of its active part get Awake.
         /// </summary>
-        internal static GameObject CopyTree(GameObject original, out Dictionary<Object, Object> map)
+        internal static GameObject CopyTree(GameObject original)
         {
-            map = new Dictionary<Object, Object>();
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
             GameObject root = CopyNode(original, null, map, pairs);
             foreach (KeyValuePair<Component, Component> pair in pairs)
