@@ -1,16 +1,15 @@
 // Stand-in for UnityEngine.Resources: loads the game's assets from the Resources folder beside the
 // program (AppContext.BaseDirectory/Resources/<path>.json).
-//  - A view (GameObject prefab): {"name": "...", "active": true, "components": ["TypeName", ...],
+//  - A view (GameObject prefab): {"name": "...", "components": ["TypeName", ...],
 //    "children": [ ...same... ]}. Component types are found by name among the loaded assemblies.
 //    Each public field of a component whose type is GameObject or a component type is bound to the
 //    view's object of the field's name (the object itself, or its component of the field's type).
 //    A loaded view is an inactive template: Awake runs on its instantiated copies only.
 //  - A ScriptableObject asset: {"type": "TypeName", "fields": {...}} with the values of its public
-//    fields (numbers, strings, enums, arrays, lists, nested [Serializable] objects); a Sprite is
+//    fields (numbers, strings, arrays, nested [Serializable] objects); a Sprite is
 //    given by its name and gets a blank sprite of that name. OnEnable runs on load.
 // A loaded asset is cached by path, so loading it again gives the same object.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -107,8 +106,6 @@ namespace UnityEngine
             string name = node.TryGetProperty("name", out value) ? value.GetString() : defaultName;
             GameObject go = new GameObject(name);
             go.m_IsAsset = true;
-            if (node.TryGetProperty("active", out value))
-                go.m_ActiveSelf = value.GetBoolean();
             if (parent != null)
                 go.transform.SetParentNoAwake(parent.transform);
             objects.Add(go);
@@ -191,8 +188,6 @@ namespace UnityEngine
                 return new Sprite { name = value.GetString() };
             if (type == typeof(string))
                 return value.GetString();
-            if (type.IsEnum)
-                return value.ValueKind == JsonValueKind.String ? Enum.Parse(type, value.GetString()) : Enum.ToObject(type, value.GetInt64());
             if (type.IsPrimitive)
                 return JsonSerializer.Deserialize(value.GetRawText(), type);
             if (type.IsArray)
@@ -203,13 +198,6 @@ namespace UnityEngine
                 for (int i = 0; i < items.Count; i++)
                     array.SetValue(items[i], i);
                 return array;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                IList list = (IList)Activator.CreateInstance(type);
-                foreach (JsonElement e in value.EnumerateArray())
-                    list.Add(FromJson(e, type.GetGenericArguments()[0]));
-                return list;
             }
             if (value.ValueKind == JsonValueKind.Object && !typeof(Object).IsAssignableFrom(type))
             {
