@@ -89,20 +89,23 @@ public class AccountCharacterTests : GameTest
 		// Only the 5 orbs that reach level 3 are taken.
 		Assert.False(Account.BoostCharacter(hero.CharacterGuid, 30));
 		Assert.Empty(Sent());
+		Account.BoostCharacter(Hero(1).CharacterGuid, 1);
 
 		Account.CommitBoostCharacter();
 
-		Assert.Equal((3, 0, 35), (hero.Level, hero.Boost, Account.Orbs));
-		var data = Data<BoostCharacterRequestModel>(SentOne(GameClientOps.characterBoost));
-		Assert.Equal((hero.CharacterGuid, 15), (data.CharacterGuid, data.BoostAmount));
+		Assert.Equal((3, 0, 34), (hero.Level, hero.Boost, Account.Orbs));
+		var data = Sent().Where(o => o.op == GameClientOps.characterBoost).Select(Data<BoostCharacterRequestModel>);
+		Assert.Equal(new[] { (hero.CharacterGuid, 15), (Hero(1).CharacterGuid, 1) }, data.Select(d => (d.CharacterGuid, d.BoostAmount)));
 	}
 
 	[Fact]
 	public void BoostCharacter_Local_RaisesLevelsWithoutSpendingOrSending()
 	{
 		Account.BoostCharacter_Local(Hero(0).CharacterGuid, 60);
+		Hero(1).Level = 5;
+		Account.BoostCharacter_Local(Hero(1).CharacterGuid, 60);
 
-		Assert.Equal((4, 5, 50), (Hero(0).Level, Hero(0).Boost, Account.Orbs));
+		Assert.Equal((4, 5, 50, 0), (Hero(0).Level, Hero(0).Boost, Account.Orbs, Hero(1).Boost));
 		Assert.Empty(Sent());
 	}
 
@@ -202,6 +205,8 @@ public class AccountCharacterTests : GameTest
 		Assert.Equal(new[] { b, a }, Account.GetSortedCharacters());
 		b.Kill();
 		Assert.Equal(new[] { a, b }, Account.GetSortedCharacters());
+		a.Kill();
+		Assert.Equal(new[] { b, a }, Account.GetSortedCharacters());
 	}
 
 	[Fact]
@@ -210,8 +215,10 @@ public class AccountCharacterTests : GameTest
 		Assert.True(Account.PurchaseCharacterCrate(CharacterCrateTypes.StandardCrate));
 		Assert.Equal((0, 100), (Account.account.StandardCharacterCrates, Account.Gems));
 		Assert.True(Account.PurchaseCharacterCrate(CharacterCrateTypes.StandardCrate));
-		Assert.Equal(50, Account.Gems);
-		Assert.Equal(new[] { 1, 1 }, Sent().Where(o => o.op == GameClientOps.characterPurchaseCharacterCrate).Select(Data<int>));
+		Account.account.PremiumCharacterCrates = 1;
+		Assert.True(Account.PurchaseCharacterCrate(CharacterCrateTypes.PremiumCrate));
+		Assert.Equal((0, 50), (Account.account.PremiumCharacterCrates, Account.Gems));
+		Assert.Equal(new[] { 1, 1, 2 }, Sent().Where(o => o.op == GameClientOps.characterPurchaseCharacterCrate).Select(Data<int>));
 	}
 
 	[Fact]
@@ -233,6 +240,7 @@ public class AccountCharacterTests : GameTest
 
 		Assert.True(Account.SetActiveSkinPackage(hero.CharacterGuid, 1));
 		Assert.Equal(1, hero.ActiveSkinPackage);
+		Assert.False(Account.HasCharacterSkin(hero.CharacterGuid, 2));
 		Assert.True(Account.PurchaseCharacterSkin(hero.CharacterGuid, 2));
 		Assert.Equal((50, 2), (Account.Gems, hero.ActiveSkinPackage));
 		Assert.True(Account.HasCharacterSkin(hero.CharacterGuid, 2));
@@ -252,6 +260,7 @@ public class AccountCharacterTests : GameTest
 		Assert.False(Account.PurchaseCharacterSkin(stranger, 1));
 		Assert.False(Account.HasCharacterSkin(stranger, 1));
 		Assert.False(Account.SetActiveSkinPackage(Hero(0).CharacterGuid, 99));
+		Assert.False(Account.SetActiveSkinPackage(Hero(0).CharacterGuid, 1));
 		Assert.False(Account.PurchaseCharacterSkin(Hero(1).CharacterGuid, 1));
 		Assert.Equal((0, 0), (Hero(0).ActiveSkinPackage, Hero(1).OwnedSkinPackages.Count));
 		Assert.Empty(Sent());

@@ -48,6 +48,7 @@ public class AccountLoadTests : GameTest
 		var saved = OpSerializer<AccountData>.Deserialize(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "AccountData.bin")));
 		Assert.Equal((1001, 2), (saved.AccountID, saved.CHaracters.Count));
 		Receive(GameServerOps.TrophiesModified, 500);
-		Assert.Equal(150, Account.account.Trophies);
+		Receive(GameServerOps.GemsModified, 500);
+		Assert.Equal((150, 100), (Account.account.Trophies, Account.Gems));
 	}
 }

@@ -110,7 +110,7 @@ public class AssetAndNetworkTests : GameTest
 		};
 		client.OnDisconnected += state => Interlocked.Increment(ref disconnects);
 		try {
-			using (var peer = Connect(client, Server("localhost", Port(listener), "localhost", Port(listener)), listener)) {
+			using (var peer = Connect(client, Server("localhost", Port(listener), "localhost", 0), listener)) {
 				Assert.Equal(AddressFamily.InterNetwork, client.ClientSocket.AddressFamily);
 				client.Start();
 

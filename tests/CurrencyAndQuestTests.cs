@@ -14,10 +14,10 @@ public class CurrencyAndQuestTests : GameTest
 		Account.GemsModified += count;
 		Assert.True(Account.ins.Purchase(CurrencyTypes.Gems, 30));
 		Assert.False(Account.ins.Purchase(CurrencyTypes.Gold, 1001));
+		Assert.True(Account.ins.Purchase(CurrencyTypes.Orbs, 20));
 		Account.GemsModified -= count;
 
-		Assert.Equal(70, Account.Gems);
-		Assert.Equal(1000, Account.Gold);
+		Assert.Equal((70, 1000, 30), (Account.Gems, Account.Gold, Account.Orbs));
 		Assert.Equal(1, raised);
 	}
 
@@ -37,7 +37,8 @@ public class CurrencyAndQuestTests : GameTest
 		modified.RemoveEventHandler(null, count);
 
 		Assert.Equal(before + 30, (int)balance.GetValue(null));
-		Assert.True(raised > 0);
+		// Once by the setter, once by the handler.
+		Assert.Equal(2, raised);
 		Assert.Equal("2411 (30, <sprite name=\"" + currency + "\">)", Open<ModalPushAlert>().Text.text);
 	}
 
@@ -99,10 +100,11 @@ public class CurrencyAndQuestTests : GameTest
 	public void RequestStartDailyQuest_PaysGemsForAnEarlyStartAndSends()
 	{
 		Assert.True(Account.RequestStartDailyQuest(2));
+		Assert.True(Account.RequestStartDailyQuest(1));
 
 		Assert.Equal(90, Account.Gems);
 		Assert.True(Account.DailyQuests[1].IsActive);
-		Assert.Equal(2, Data<int>(SentOne(GameClientOps.StartDailyQuest)));
+		Assert.Equal(new[] { 2, 1 }, Sent().FindAll(o => o.op == GameClientOps.StartDailyQuest).ConvertAll(Data<int>));
 	}
 
 	[Fact]

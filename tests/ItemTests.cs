@@ -30,6 +30,7 @@ public class ItemTests : GameTest
 		Assert.Equal(item.ItemGuid, removed);
 		Assert.False(Account.HasItem(item.ItemGuid));
 		Assert.False(Account.HasItem(1));
+		Assert.False(Account.RemoveItem(item.ItemGuid));
 	}
 
 	[Fact]
@@ -71,6 +72,7 @@ public class ItemTests : GameTest
 		foreach (var guid in new[] { Guid.NewGuid(), unknown.ItemGuid }) {
 			Assert.False(Account.UpgradeItem(guid));
 			Assert.False(Account.SellItem(guid));
+			Assert.False(Account.MassSellItem(new List<Guid> { guid }));
 		}
 		Assert.Equal(1000, Account.Gold);
 		Assert.True(Account.HasItem(unknown.ItemGuid));
