@@ -14,9 +14,7 @@ public partial class Account // From Account.cs
     public static bool StartMission (int missionId, int difficulty, int boostId, List<CharacterData> team)
     {
         Mission missionData;
-        // Indexes the mission table directly, so an unknown ID depends on what that indexer does
-        // for a missing key; a null entry is rejected here.
-        if ((missionData = GameMetadata.Missions [missionId]) == null)
+        if (!GameMetadata.Missions.TryGetValue (missionId, out missionData) || missionData == null)
         {
             Debug.LogError ("Account.StartMission : Invalid Mission ID [" + missionId + "] - No Mission exists with this ID.");
             return false;

@@ -134,14 +134,8 @@ public partial class Account // From Account.cs
     /// <summary>
     /// Uses up one boost of this id. The last one removes the entry.
     /// </summary>
-    public static bool ConsumeBattleBoost(int boostId)
+    public static void ConsumeBattleBoost(int boostId)
     {
-        if (!HasBattleBoost(boostId))
-        {
-            Debug.LogErrorFormat("Account.ConsumeBattleBoost : Account holds no Battle Boost with ID [{0}].", boostId);
-            return false;
-        }
-
         account.BattleBoosts[boostId] -= 1;
         if (account.BattleBoosts[boostId] <= 0)
         {
@@ -152,7 +146,6 @@ public partial class Account // From Account.cs
         {
             if (BattleBoostModified != null) { BattleBoostModified(boostId); }
         }
-        return true;
     }
 
     /// <summary>

@@ -179,19 +179,20 @@ public static partial class GameOperations {
 	}
 
 	/// <summary>
-	/// Carries the quest's new state; it replaces the account's entry of the same ID before the
-	/// listeners run, so they read the new progress.
+	/// Carries the quest's new state; it replaces the account's entry of the same ID, or is added
+	/// when the account has none, before the listeners run, so they read the new progress.
 	/// </summary>
 	public static void DailyQuestProgressModifiedServerOp(ServerOperationItemModel sop) {
 		var quest = OpSerializer<DailyQuestData>.Deserialize(sop.data);
 		if (quest == null) {
 			return;
 		}
-		for (int i = 0; i < Account.account.DailyQuests.Count; i++) {
-			if (Account.account.DailyQuests[i].ID == quest.ID) {
-				Account.account.DailyQuests[i] = quest;
-				break;
-			}
+		int index = Account.account.DailyQuests.FindIndex(q => q.ID == quest.ID);
+		if (index < 0) {
+			Account.account.DailyQuests.Add(quest);
+		}
+		else {
+			Account.account.DailyQuests[index] = quest;
 		}
 		if (OnDailyQuestProgressModified != null) {
 			OnDailyQuestProgressModified(quest.ID);
@@ -264,6 +265,13 @@ public static partial class GameOperations {
 		if (OnSystemMessageOpened != null) {
 			OnSystemMessageOpened(messageGuid);
 		}
+	}
+
+	/// <summary>
+	/// The answer to RequestAllianceData: the player's alliance.
+	/// </summary>
+	public static void AllianceDataServerOp(ServerOperationItemModel sop) {
+		Account.Alliance = OpSerializer<AllianceData>.Deserialize(sop.data);
 	}
 
 	#endregion

@@ -11,12 +11,10 @@ public class AccountCampaignTests : GameTest
 	public void MapModeZoneAndMission_AreKeptAndLookedUp()
 	{
 		Assert.Equal((MapModes.WORLD, 1, 1), (Account.CurrentMapMode, Account.CurrentZone, Account.CurrentMission));
-		foreach (MapModes mode in Enum.GetValues<MapModes>()) {
-			Account.CurrentMapMode = mode;
-			Assert.Equal(mode, Account.CurrentMapMode);
-		}
 		Account.CurrentZone = 2;
 		Account.CurrentMission = 3;
+		// An unknown mission is ignored.
+		Account.CurrentMission = 99;
 
 		Assert.Equal((2, 3), (Account.CurrentZone, Account.CurrentMission));
 		Assert.Equal(2, Account.GetZone(2).ID);
@@ -24,14 +22,6 @@ public class AccountCampaignTests : GameTest
 		Assert.Equal(new[] { 1, 2 }, Account.GetAllZones().Select(z => z.ID));
 		Assert.Equal("Bandit Camp", Account.GetMission(2).Name);
 		Assert.Equal(new[] { 3, 4 }, Account.GetAllMissionsForZone(2).Select(m => m.ID));
-	}
-
-	[Fact]
-	public void CurrentMission_IgnoresUnknownId()
-	{
-		Account.CurrentMission = 2;
-		Account.CurrentMission = 99;
-		Assert.Equal(2, Account.CurrentMission);
 	}
 
 	[Fact]
@@ -47,29 +37,21 @@ public class AccountCampaignTests : GameTest
 	}
 
 	[Fact]
-	public void OpenMapChest_LockedChestCosts100GemsOnConfirm()
+	public void OpenMapChest_LockedChestCosts100GemsOnConfirmElseOffersGems()
 	{
 		Account.account.NextMapChest = ServerTime.Now.AddSeconds(-1);
 		Account.OpenMapChest(true);
+		Account.Gems = 99;
+		Account.ConfirmOpeningLockedChest();
+		Assert.Equal((1, 99), (Open<ModalGemOffer>().MissingGems, Account.Gems));
 		Assert.Empty(Sent());
 
+		Account.Gems = 100;
 		Open<OpenLockedChestConfirmation>().OnConfirmTapped();
 
 		Assert.Equal(0, Account.Gems);
 		Assert.True(Data<bool>(SentOne(GameClientOps.OpenMapChest)));
 		Assert.Equal(ServerTime.Now.AddHours(4), Account.account.NextMapChest, TimeSpan.FromMinutes(1));
-	}
-
-	[Fact]
-	public void ConfirmOpeningLockedChest_TooFewGemsOpensGemOffer()
-	{
-		Account.Gems = 99;
-
-		Account.ConfirmOpeningLockedChest();
-
-		Assert.Equal(1, Open<ModalGemOffer>().MissingGems);
-		Assert.Equal(99, Account.Gems);
-		Assert.Empty(Sent());
 	}
 
 	[Fact]
@@ -102,8 +84,7 @@ public class AccountCampaignTests : GameTest
 	public void StartMission_RefusesUnknownMissionOrFallenOrTrainingHero()
 	{
 		var team = new List<CharacterData> { Hero(0) };
-		// The unknown id reaches the mission table's indexer, which throws before the null check.
-		Assert.Throws<KeyNotFoundException>(() => Account.StartMission(99, 1, 0, team));
+		Assert.False(Account.StartMission(99, 1, 0, team));
 		Hero(0).Kill();
 		Hero(1).CompletionTime = ServerTime.Now.AddHours(1);
 

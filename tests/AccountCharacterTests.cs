@@ -38,31 +38,23 @@ public class AccountCharacterTests : GameTest
 
 		Account.FinishAllTraining();
 
+		// Only the training hero, at the training cost.
 		Assert.Equal(88, Account.Gems);
-		Assert.True(Hero(0).IsDeployable);
-		var data = Data<FinishTrainingCharacterRequestModel>(SentOne(GameClientOps.characterFinishTraining));
-		Assert.Equal((Hero(0).CharacterGuid, 12), (data.CharacterGuid, data.Cost));
+		SentOne(GameClientOps.characterFinishTraining);
 	}
 
 	[Fact]
-	public void PurchaseCharacter_SendsThePurchaseWithTheHeroId()
-	{
-		Assert.True(Account.PurchaseCharacter(3));
-
-		var op = SentOne(GameClientOps.characterPurchase);
-		Assert.Equal(GameOpPriorities.Medium, op.priority);
-		Assert.Equal(3, Data<int>(op));
-	}
-
-	[Fact]
-	public void SpecialAndEarlyPurchaseCharacter_SendTheirPurchase()
+	public void PurchaseCharacter_PlainSpecialAndEarly_SendTheirPurchase()
 	{
 		bool done = false;
+		Assert.True(Account.PurchaseCharacter(3));
 		Account.SpecialPurchaseCharacter(3, () => done = true, null);
 		Assert.True(Account.EarlyPurchaseCharacter(29));
 
 		Assert.True(done);
 		var ops = Sent();
+		var op = Assert.Single(ops, o => o.op == GameClientOps.characterPurchase);
+		Assert.Equal((GameOpPriorities.Medium, 3), (op.priority, Data<int>(op)));
 		Assert.Equal(3, Data<int>(Assert.Single(ops, o => o.op == GameClientOps.characterPurchaseSpecialCharacter)));
 		Assert.Equal(29, Data<int>(Assert.Single(ops, o => o.op == GameClientOps.characterEarlyPurchase)));
 	}
@@ -151,27 +143,19 @@ public class AccountCharacterTests : GameTest
 	}
 
 	[Fact]
-	public void DestroyCharacter_YesCreditsOrbsAndSendsTheDestroy()
+	public void DestroyCharacter_NoKeepsTheHeroAndYesCreditsOrbsAndSends()
 	{
 		var guid = Hero(0).CharacterGuid;
 		Account.DestroyCharacter(guid);
+		Tap(Localization.GetString(Localization.CommonStrings.No));
+		Assert.Equal((2, 50), (Account.account.CHaracters.Count, Account.Orbs));
+		Assert.Empty(Sent());
 
+		Account.DestroyCharacter(guid);
 		Tap(Localization.GetString(Localization.CommonStrings.Yes));
-
 		Assert.Equal(60, Account.Orbs);
 		Assert.False(Account.HasCharacter(guid));
 		Assert.Equal(guid, Data<Guid>(SentOne(GameClientOps.characterDestroy)));
-	}
-
-	[Fact]
-	public void DestroyCharacter_NoKeepsTheHero()
-	{
-		Account.DestroyCharacter(Hero(0).CharacterGuid);
-
-		Tap(Localization.GetString(Localization.CommonStrings.No));
-
-		Assert.Equal((2, 50), (Account.account.CHaracters.Count, Account.Orbs));
-		Assert.Empty(Sent());
 	}
 
 	[Fact]

@@ -21,7 +21,7 @@ public class AllianceAndHeroOpTests : GameTest
 	[Fact]
 	public void LeaveAlliance_ClearsTheAllianceSendsAndShowsTheMainMenu()
 	{
-		Account.Alliance = new AllianceData();
+		Receive(GameServerOps.AllianceData, new AllianceData());
 		Account.account.AllianceGuid = Guid.NewGuid();
 		Account.account.PendingAllianceId = 5;
 
@@ -60,7 +60,7 @@ public class AllianceAndHeroOpTests : GameTest
 	[Fact]
 	public void AllianceRewardOps_GrowAndShrinkTheUnclaimedListAndFoldOldCrates()
 	{
-		Account.Alliance = new AllianceData();
+		Receive(GameServerOps.AllianceData, new AllianceData());
 		AllianceRewardDataModel received = null;
 		Action<AllianceRewardDataModel> onReceived = r => received = r;
 		GameOperations.OnAllianceRewardReceived += onReceived;

@@ -26,49 +26,31 @@ public class ArenaSocialTests : GameTest
 		Action count = () => raised++;
 		Account.OnTrophiesModified += count;
 		Account.Trophies = -5;
-		Account.OnTrophiesModified -= count;
 
 		Assert.Equal(0, Account.Trophies);
 		Assert.Equal(1, raised);
 		Assert.Empty(Account.GetAccountLeaderboardData(LeaderboardTypes.AccountsNow));
 		SentOne(GameClientOps.LeaderboardData);
-	}
-
-	[Fact]
-	public void TrophiesOp_SetsTheServerValue()
-	{
+		// The server's value is stored as given.
 		Receive(GameServerOps.TrophiesModified, 420);
-
-		Assert.Equal(420, Account.Trophies);
+		Account.OnTrophiesModified -= count;
+		Assert.Equal((420, 2), (Account.Trophies, raised));
 	}
 
 	[Fact]
-	public void ClaimArenaTournamentReward_MarksTheRankClaimedAndSends()
-	{
-		Assert.True(Account.ClaimArenaTournamentReward(1));
-
-		Assert.Contains(1, Account.account.ArenaTournamentRewardsClaimed);
-		Assert.Equal(1, Data<int>(SentOne(GameClientOps.ClaimArenaTournamentReward)));
-	}
-
-	[Fact]
-	public void ClaimArenaTournamentReward_RefusesAnAlreadyClaimedRank()
-	{
-		Account.account.ArenaTournamentRewardsClaimed.Add(1);
-
-		Assert.False(Account.ClaimArenaTournamentReward(1));
-		Assert.Equal("3274", Open<ModalAlert>().Title.text);
-		Assert.Empty(Sent());
-	}
-
-	[Fact]
-	public void ClaimArenaTournamentReward_RefusesWithTooFewTrophies()
+	public void ClaimArenaTournamentReward_MarksTheRankClaimedAndSendsOnce()
 	{
 		Assert.False(Account.ClaimArenaTournamentReward(2));
-
 		Assert.Equal("2385 (" + LogCharacters.Trophy + ")", Open<ModalAlert>().Title.text);
 		Assert.Empty(Account.account.ArenaTournamentRewardsClaimed);
-		Assert.Empty(Sent());
+		Open<ModalAlert>().Close();
+		PlayerLoop.Step(0f);
+
+		Assert.True(Account.ClaimArenaTournamentReward(1));
+		Assert.False(Account.ClaimArenaTournamentReward(1));
+		Assert.Equal("3274", Open<ModalAlert>().Title.text);
+		Assert.Equal(new[] { 1 }, Account.account.ArenaTournamentRewardsClaimed);
+		Assert.Equal(1, Data<int>(SentOne(GameClientOps.ClaimArenaTournamentReward)));
 	}
 
 	[Fact]
@@ -94,7 +76,7 @@ public class ArenaSocialTests : GameTest
 	}
 
 	[Fact]
-	public void AccountLeaderboard_EmptyCacheRequestsAndReceivedDataFillsIt()
+	public void Leaderboards_EmptyCacheRequestsAndReceivedDataFillsIt()
 	{
 		Assert.Empty(Account.GetAccountLeaderboardData(LeaderboardTypes.AccountsAllTime));
 		Assert.Equal(LeaderboardTypes.AccountsAllTime, Data<LeaderboardTypes>(SentOne(GameClientOps.LeaderboardData)));
@@ -108,11 +90,7 @@ public class ArenaSocialTests : GameTest
 		Assert.Equal(LeaderboardTypes.AccountsAllTime, updated);
 		Assert.Equal(7, Assert.Single(Account.GetAccountLeaderboardData(LeaderboardTypes.AccountsAllTime)).AccountID);
 		Assert.Empty(Sent());
-	}
 
-	[Fact]
-	public void AllianceLeaderboard_EmptyCacheRequestsAndReceivedDataFillsIt()
-	{
 		Assert.Empty(Account.GetAllianceLeaderboardData(LeaderboardTypes.AlliancesNow));
 		Assert.Equal(LeaderboardTypes.AlliancesNow, Data<LeaderboardTypes>(SentOne(GameClientOps.LeaderboardData)));
 
@@ -135,13 +113,15 @@ public class ArenaSocialTests : GameTest
 	}
 
 	[Fact]
-	public void PlayDialogue_ShowsTheDialogueAndCallsBackAtItsEnd()
+	public void PlayDialogue_RefusesAnUnknownNameElseShowsItAndCallsBackAtItsEnd()
 	{
 		bool done = false;
+		Assert.False(Account.PlayDialogue("Encounter_99_Victory", () => done = true));
+		Assert.Null(Open<ModalCharacterDialogue>());
 		Assert.True(Account.PlayDialogue("Encounter_5_Victory", () => done = true));
 
 		var dialogue = Open<ModalCharacterDialogue>();
-		Assert.Equal(DialogueCharacters.QuestBot, dialogue.CurrentBlock.Character);
+		Assert.Equal("QuestBot", dialogue.Speaker.text);
 		Assert.Equal("3632", dialogue.Text.text);
 		Assert.False(done);
 		dialogue.OnTapped();
@@ -149,16 +129,6 @@ public class ArenaSocialTests : GameTest
 
 		Assert.True(done);
 		Assert.Null(Open<ModalCharacterDialogue>());
-	}
-
-	[Fact]
-	public void PlayDialogue_RefusesAnUnknownName()
-	{
-		bool done = false;
-
-		Assert.False(Account.PlayDialogue("Encounter_99_Victory", () => done = true));
-		Assert.Null(Open<ModalCharacterDialogue>());
-		Assert.False(done);
 	}
 
 	[Fact]

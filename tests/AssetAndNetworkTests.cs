@@ -41,8 +41,7 @@ public class AssetAndNetworkTests : GameTest
 	[Fact]
 	public void SpriteMapModule_GetsAddsUpdatesAndRemovesByName()
 	{
-		var module = ScriptableObject.CreateInstance<SpriteMapModule>();
-		module.sprites = new[] { new Sprite { name = "empty" }, new Sprite { name = "Gold" } };
+		var module = UnityEngine.Object.Instantiate(Resources.Load<SpriteMapModule>("UI/Prefabs/Assets/SpriteMapModule_Currency"));
 		var gold = new Sprite { name = "Gold" };
 		var gems = new Sprite { name = "Gems" };
 
@@ -52,7 +51,7 @@ public class AssetAndNetworkTests : GameTest
 		module.AddOrUpdate("Gems", gems);
 		Assert.Same(gold, module.GetSprite("Gold"));
 		Assert.Same(gems, module["Gems"]);
-		Assert.Equivalent(new[] { "empty", "Gold", "Gems" }, module.Keys);
+		Assert.Equivalent(new[] { "empty", "Gold", "Gems", "Orbs", "Dust", "Tokens" }, module.Keys);
 		Assert.Contains(gold, module.Values);
 
 		Assert.True(module.Remove("Gems"));
@@ -66,7 +65,7 @@ public class AssetAndNetworkTests : GameTest
 
 	static ServerInfo Server(string instance, int instancePort, string relay, int relayPort)
 	{
-		var info = ScriptableObject.CreateInstance<ServerInfo>();
+		var info = UnityEngine.Object.Instantiate(ServerInfo.Load());
 		info._instanceServer = instance;
 		info._instancePort = instancePort;
 		info._relayServer = relay;

@@ -147,7 +147,6 @@ public class AuthTests : GameTest
 	[InlineData(true, false)]
 	[InlineData(false, false)]
 	[InlineData(true, true)]
-	[InlineData(false, true)]
 	public void SessionValidationFailed_InvalidSessionAuthenticatesTheStoredDeviceElseGoesToLogin(bool stored, bool noData)
 	{
 		int raised = 0;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using TorlaNex.Authentication.Client.Models;
 using TorlaNex.MightAndMayhem.Client.Models;
 using UnityEngine;
 using Xunit;
@@ -14,20 +15,32 @@ public class BootTests : GameTest
 	public void Boot_RegistersTheDeviceThenAuthenticatesTheStoredDevice()
 	{
 		int validated = 0, authenticated = 0;
+		string loginFailure = null;
 		Action onValidated = () => validated++, onAuthenticated = () => authenticated++;
+		Action<AccountServerResponseCode, string> onLoginFailed = (code, message) => loginFailure = message;
 		GameOperations.OnSessionValidated += onValidated;
 		GameOperations.OnAccountAuthenticated += onAuthenticated;
+		GameOperations.OnAccountAuthenticationFailed += onLoginFailed;
 		var server = StartServer();
 		try {
-			Boot();
+			var scene = Boot();
 			var account = AuthManager.AuthConfig.AccountGuid;
 			Assert.NotEqual(Guid.Empty, account);
 			Assert.Equal((1, 0), (validated, authenticated));
 			Assert.Equal("Sample Player", Account.DisplayName);
 
+			// The shipped data answers the hero pool and the alliance; it holds no user account.
+			Assert.Equal(new[] { 1, 2 }, Account.GetCharacterPool(1));
+			GameOperations.RequestAllianceData();
+			GameOperations.RequestAuthenticateUser("player@example.com", "secret");
+			RunUntil(() => Account.Alliance != null && loginFailure != null);
+			Assert.Contains(Account.AccountID, Account.Alliance.Members.Keys);
+			Assert.Equal("No user accounts on this server", loginFailure);
+			UnityEngine.Object.DestroyImmediate(scene);
+
 			MainMenu.Hide();
 			Account.Reset();
-			Boot();
+			UnityEngine.Object.DestroyImmediate(Boot());
 			Assert.Equal((1, 1), (validated, authenticated));
 			Assert.Equal(account, AuthManager.accountGuid);
 			Assert.Equal("Sample Player", Account.DisplayName);
@@ -35,6 +48,7 @@ public class BootTests : GameTest
 		finally {
 			GameOperations.OnSessionValidated -= onValidated;
 			GameOperations.OnAccountAuthenticated -= onAuthenticated;
+			GameOperations.OnAccountAuthenticationFailed -= onLoginFailed;
 			Environment.SetEnvironmentVariable(ServerInfo.PortVariable, null);
 			server.Kill();
 			server.WaitForExit();
@@ -92,17 +106,23 @@ public class BootTests : GameTest
 		return server;
 	}
 
-	/// <summary>Runs the boot scene's frames, with real time for the socket, until the main menu opens.</summary>
-	static void Boot()
+	/// <summary>Runs the boot scene's frames until the main menu opens; returns the scene.</summary>
+	static GameObject Boot()
 	{
 		var scene = new GameObject("ManagerInit");
 		scene.AddComponent<ManagerInit>();
+		RunUntil(() => MainMenu.ActiveInstance != null);
+		Assert.NotNull(Open<MainMenu>());
+		return scene;
+	}
+
+	/// <summary>Runs frames, with real time for the socket, until done or 30 s have passed.</summary>
+	static void RunUntil(Func<bool> done)
+	{
 		var clock = Stopwatch.StartNew();
-		while (MainMenu.ActiveInstance == null && clock.Elapsed.TotalSeconds < 30) {
+		while (!done() && clock.Elapsed.TotalSeconds < 30) {
 			PlayerLoop.Step(0.02f);
 			Thread.Sleep(20);
 		}
-		UnityEngine.Object.DestroyImmediate(scene);
-		Assert.NotNull(Open<MainMenu>());
 	}
 }

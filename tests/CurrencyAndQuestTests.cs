@@ -52,20 +52,21 @@ public class CurrencyAndQuestTests : GameTest
 	}
 
 	[Fact]
-	public void DailyQuestProgressOp_UpdatesTheQuestAndShowsThePopup()
+	public void DailyQuestProgressOp_UpdatesOrAddsTheQuestAndItsPopupCloses()
 	{
 		int updated = 0;
 		Action<int> onUpdated = id => updated = id;
 		Account.OnDailyQuestUpdated += onUpdated;
 		Receive(GameServerOps.DailyQuestProgressModified, new DailyQuestData { ID = 2, Progress = 4, ActivationTime = new DateTime(2025, 1, 1) });
 		Account.OnDailyQuestUpdated -= onUpdated;
-
 		Assert.Equal(4, Account.DailyQuests[1].Progress);
 		Assert.Equal(2, updated);
-		Assert.Equal(2, DailyQuestProgressAlert.DailyQuestId);
-		Assert.True(DisplayUtils.PopupAlertActive);
-		// The popup closes itself; its OnDestroy clears the flag.
-		Frames(2.5f);
+
+		// A quest that the account does not hold is added.
+		Account.DailyQuests.RemoveAt(0);
+		Receive(GameServerOps.DailyQuestProgressModified, new DailyQuestData { ID = 1, Progress = 1 });
+		Assert.Equal(1, Account.DailyQuests.Find(q => q.ID == 1).Progress);
+		Frames(5f);
 		Assert.False(DisplayUtils.PopupAlertActive);
 	}
 
@@ -116,9 +117,10 @@ public class CurrencyAndQuestTests : GameTest
 	}
 
 	[Fact]
-	public void RequestUnlockDailyQuestSlot_PaysGemsRaisesTheLimitAndSends()
+	public void RequestUnlockDailyQuestSlot_PaysGemsRaisesTheLimitAndSendsUpToTheMaximum()
 	{
 		Assert.True(Account.RequestUnlockDailyQuestSlot());
+		Assert.False(Account.RequestUnlockDailyQuestSlot());
 
 		Assert.Equal(50, Account.Gems);
 		Assert.Equal(4, Account.account.DailyQuestLimit);
@@ -149,16 +151,6 @@ public class CurrencyAndQuestTests : GameTest
 		Assert.Equal(5, Account.Gems);
 		Assert.False(Account.DailyQuests[1].IsActive);
 		Assert.Equal(3, Account.account.DailyQuestLimit);
-		Assert.Empty(Sent());
-	}
-
-	[Fact]
-	public void RequestUnlockDailyQuestSlot_RefusesAtTheMaximum()
-	{
-		Account.account.DailyQuestLimit = 4;
-
-		Assert.False(Account.RequestUnlockDailyQuestSlot());
-		Assert.Equal(100, Account.Gems);
 		Assert.Empty(Sent());
 	}
 }

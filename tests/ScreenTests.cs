@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
+using TorlaNex.AppUtilities;
 using TorlaNex.MightAndMayhem.Client.Data;
 using TorlaNex.MightAndMayhem.Client.Models;
 using UnityEngine;
@@ -11,13 +11,6 @@ using Xunit;
 
 public class ScreenTests : GameTest
 {
-	/// <summary>The live behaviour of this type (for screens without an ActiveInstance).</summary>
-	static T Live<T>() where T : MonoBehaviour
-	{
-		var all = (List<MonoBehaviour>)typeof(PlayerLoop).GetField("behaviours", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		return all.OfType<T>().FirstOrDefault(b => b != null && b.gameObject.activeInHierarchy);
-	}
-
 	[Fact]
 	public void Credits_SlidesInOpensLinksAndClosesToSettings()
 	{
@@ -46,27 +39,21 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void DailyQuestProgress_ShowsTheProgressAndClosesAfterItsTween()
-	{
-		DailyQuestProgressAlert.Show(2);
-		var alert = Live<DailyQuestProgressAlert>();
-
-		Assert.Equal("3002", alert.Title.text);
-		Assert.Equal("3102 <color=#aaddffff>(0/5)</color>", alert.Description.text);
-		Assert.True(DisplayUtils.PopupAlertActive);
-		Frames(2.5f);
-		Assert.True(alert == null);
-		Assert.False(DisplayUtils.PopupAlertActive);
-	}
-
-	[Fact]
-	public void DailyQuestProgress_SuppressedByThePreference()
+	public void DailyQuestProgress_SuppressedByThePreferenceElseShownUntilItsTweenEnds()
 	{
 		PlayerPrefs.SetFloat("s_ga", 0f);
-
 		DailyQuestProgressAlert.Show(2);
+		Assert.False(DisplayUtils.PopupAlertActive);
 
-		Assert.Null(Live<DailyQuestProgressAlert>());
+		PlayerPrefs.SetFloat("s_ga", 1f);
+		DailyQuestProgressAlert.Show(2);
+		Assert.True(DisplayUtils.PopupAlertActive);
+		// The alert keeps no instance: its view is instantiated as Display does.
+		var alert = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/DailyQuestProgressAlert")).GetComponent<DailyQuestProgressAlert>();
+		Assert.Equal("3002", alert.Title.text);
+		Assert.Equal("3102 <color=#aaddffff>(0/5)</color>", alert.Description.text);
+		Frames(2.5f);
+		Assert.True(alert == null);
 		Assert.False(DisplayUtils.PopupAlertActive);
 	}
 
@@ -110,13 +97,14 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void Disconnected_ReconnectResetsNetworkingAndCloses()
+	public void Disconnected_ReconnectResetsNetworkingAndClosesAndCloseQuits()
 	{
-		int outcomes = 0;
-		Action onConnected = () => outcomes++;
+		int outcomes = 0, quits = 0;
+		Action onConnected = () => outcomes++, onQuit = () => quits++;
 		Action<Exception> onFailed = e => outcomes++;
 		GameOperationsManager.OnConnected += onConnected;
 		GameOperationsManager.OnConnectionFailed += onFailed;
+		Application.quitting += onQuit;
 		try {
 			DisconnectedMenu.Show();
 			GameOperationsManager.EnqueueClient(new ClientOperationItem { op = GameClientOps.DailyReward });
@@ -124,33 +112,37 @@ public class ScreenTests : GameTest
 			Open<DisconnectedMenu>().OnReconnectTapped();
 
 			Assert.Null(Open<DisconnectedMenu>());
-			Assert.Equal(0, GameOperationsManager.QueuedClientCount);
+			Assert.Empty(Sent());
 			// A new connection was started: it reports its outcome on a frame step.
 			for (int i = 0; i < 100 && outcomes == 0; i++) {
 				Thread.Sleep(50);
 				GameOperationsManager.Update();
 			}
 			Assert.Equal(1, outcomes);
-		}
-		finally {
-			GameOperationsManager.OnConnected -= onConnected;
-			GameOperationsManager.OnConnectionFailed -= onFailed;
-		}
-	}
 
-	[Fact]
-	public void Disconnected_CloseQuits()
-	{
-		int quits = 0;
-		Action onQuit = () => quits++;
-		Application.quitting += onQuit;
-		try {
 			DisconnectedMenu.Show();
 			Open<DisconnectedMenu>().OnCloseTapped();
 			Assert.Equal(1, quits);
 		}
 		finally {
+			GameOperationsManager.OnConnected -= onConnected;
+			GameOperationsManager.OnConnectionFailed -= onFailed;
 			Application.quitting -= onQuit;
 		}
+	}
+
+	[Fact]
+	public void GemOffer_BuyAnswersUnpaidAndCloseCancels()
+	{
+		int failedCode = 0, canceled = 0;
+		ModalGemOffer.Show(130, null, code => failedCode = code, () => canceled++);
+		Open<ModalGemOffer>().OnBuyTapped();
+		Assert.Equal((StoreClient.NotPaid, 0, 100), (failedCode, canceled, Account.Gems));
+		Assert.Null(Open<ModalGemOffer>());
+
+		ModalGemOffer.Show(130, null, null, () => canceled++);
+		Open<ModalGemOffer>().OnCloseTapped();
+		Assert.Equal(1, canceled);
+		Assert.Null(Open<ModalGemOffer>());
 	}
 }

@@ -58,19 +58,6 @@ public static class GameOperationsManager
 		}
 	}
 
-	public static int QueuedClientCount
-	{
-		get {
-			lock (sync) {
-				int count = 0;
-				foreach (var queue in outbound) {
-					count += queue.Count;
-				}
-				return count;
-			}
-		}
-	}
-
 	/// <summary>
 	/// Takes every queued client op out, realtime first, FIFO within a priority. The frame step
 	/// sends what this returns.
@@ -334,6 +321,7 @@ public static class GameOperationsManager
 		{ GameServerOps.SystemMessageOpened, GameOperations.SystemMessageOpenedServerOp },
 
 		// Alliances
+		{ GameServerOps.AllianceData, GameOperations.AllianceDataServerOp },
 		{ GameServerOps.AllianceRewardAvailable, GameOperations.AllianceRewardAvailableServerOp },
 		{ GameServerOps.AllianceRewardReceived, GameOperations.AllianceRewardReceivedServerOp },
 

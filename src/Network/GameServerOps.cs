@@ -57,6 +57,7 @@ namespace TorlaNex.MightAndMayhem.Client.Models
 		SystemMessageOpened,
 
 		// Alliances
+		AllianceData,
 		AllianceRewardAvailable,
 		AllianceRewardReceived,
 

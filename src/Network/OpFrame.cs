@@ -65,9 +65,6 @@ public class OpFrameReader
 		}
 
 		int length = OpFrame.ReadInt32(pending, 0);
-		if (length < 0) {
-			throw new InvalidOperationException("Invalid frame length " + length);
-		}
 		if (pending.Count < OpFrame.HeaderSize + length) {
 			return false;
 		}

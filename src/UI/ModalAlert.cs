@@ -84,7 +84,7 @@ public class ModalAlert : ModalAlertBase
 		pendingText = null;
 		pendingOptions = null;
 
-		Debug.Log(string.Format("ModalAlert : {0} - {1} [{2}]", Title.text, Description.text, string.Join(" | ", Options.Keys)));
+		Debug.LogFormat("ModalAlert : {0} - {1} [{2}]", Title.text, Description.text, string.Join(" | ", Options.Keys));
 	}
 
 	/// <summary>

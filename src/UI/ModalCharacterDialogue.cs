@@ -24,12 +24,6 @@ public class ModalCharacterDialogue : UI_Menu
 	int lineIndex = 0;
 	bool isFinished = false;
 
-	/// <summary>Speaker block on screen.</summary>
-	public CharacterDialogue CurrentBlock
-	{
-		get { return isFinished ? null : dialogue[blockIndex]; }
-	}
-
 	#region " Methods"
 
 	// external methods
@@ -66,7 +60,7 @@ public class ModalCharacterDialogue : UI_Menu
 		Speaker.SetText(block.Character.ToString());
 		Text.SetText(block.Lines[lineIndex]);
 
-		Debug.Log(string.Format("ModalCharacterDialogue : {0} ({1}): {2}", block.Character, block.Alignment, Text.text));
+		Debug.LogFormat("ModalCharacterDialogue : {0} ({1}): {2}", block.Character, block.Alignment, Text.text);
 	}
 
 	void Finish()

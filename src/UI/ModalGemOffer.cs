@@ -72,7 +72,7 @@ public class ModalGemOffer : UI_Menu
 		Title.SetText(Localization.GetString(Localization.CommonStrings.NotEnoughX, DisplayUtils.GetCurrencyIcon(CurrencyTypes.Gems)));
 		Amount.SetText("{0} {1}", MissingGems, DisplayUtils.GetCurrencyIcon(CurrencyTypes.Gems));
 
-		Debug.Log(string.Format("ModalGemOffer : {0} gems missing", MissingGems));
+		Debug.LogFormat("ModalGemOffer : {0} gems missing", MissingGems);
 	}
 
 	/// <summary>Buys the missing gems from the store.</summary>

@@ -13,17 +13,11 @@ public class UI_Menu : MonoBehaviour
 	/// <summary>
 	/// Loads the view named <paramref name="name"/> and instantiates it; its screen component runs
 	/// Awake as the copy becomes active. <paramref name="keepAbove"/> (keep the screen above the ones
-	/// under it) is not kept, as nothing reads it. Returns the new object, or null when the view is missing.
+	/// under it) is not kept, as nothing reads it. Returns the new object.
 	/// </summary>
 	protected static GameObject Display(string name, bool keepAbove)
 	{
 		GameObject view = Resources.Load<GameObject>(viewFolder + name);
-		if (view == null)
-		{
-			Debug.LogError("UI_Menu.Display : no view " + viewFolder + name);
-			return null;
-		}
-
 		GameObject instance = (GameObject) Instantiate(view);
 		instance.name = name;
 

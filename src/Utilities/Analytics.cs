@@ -21,12 +21,12 @@ public static class Analytics
 			return;
 		}
 
-		Debug.Log(string.Format("Analytics : {0} [{1}]", eventName, string.Join(", ", values)));
+		Debug.LogFormat("Analytics : {0} [{1}]", eventName, string.Join(", ", values));
 	}
 
 	public static void LogEvent(string category, string action, string label = null, int value = 0)
 	{
-		Debug.Log(string.Format("Analytics : {0} / {1} / {2} / {3}", category, action, label, value));
+		Debug.LogFormat("Analytics : {0} / {1} / {2} / {3}", category, action, label, value);
 	}
 
 	#endregion

@@ -1,6 +1,7 @@
 // Stand-in for the game server: a plain loopback TCP server speaking the client's frames
-// ([int32 length][int32 op][data], see OpFrame). It answers what the boot chain needs from the
-// JSON files of its data folder and logs every other op it receives. It applies no game rules.
+// ([int32 length][int32 op][data], see OpFrame). It answers what the boot chain needs and the
+// alliance from the JSON files of its data folder, and logs every other op it receives. It applies
+// no game rules.
 using System;
 using System.IO;
 using System.Net;
@@ -99,13 +100,19 @@ public static class Program
 
 			case GameClientOps.RequestUserAuthentication: {
 				var request = OpSerializer<AuthenticateUserRequestModel>.Deserialize(data);
-				// Only the device authentication (stored device and account, no email or social
-				// login) is answered.
+				// The device authentication (stored device and account, no email or social login)
+				// succeeds; there are no user accounts, so an email or social login fails.
 				if (request != null && request.DeviceGuid != Guid.Empty && request.AccountGuid != Guid.Empty && string.IsNullOrEmpty(request.Email)) {
 					Send(socket, GameServerOps.AccountAuthenticated, new AuthSessionResponseModel {
 						SessionGuid = Guid.NewGuid(),
 						AccountGuid = request.AccountGuid,
 						DeviceGuid = request.DeviceGuid
+					});
+				}
+				else {
+					Send(socket, GameServerOps.AccountAuthenticationFailed, new AuthErrorResponseModel {
+						ErrorCode = AccountServerResponseCode.ServerError,
+						ResponseMessage = "No user accounts on this server"
 					});
 				}
 				break;
@@ -122,6 +129,10 @@ public static class Program
 				Send(socket, GameServerOps.AccountData, account);
 				break;
 			}
+
+			case GameClientOps.RequestAllianceData:
+				Send(socket, GameServerOps.AllianceData, ReadData<AllianceData>("alliance.json"));
+				break;
 		}
 	}
 

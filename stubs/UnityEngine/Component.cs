@@ -33,11 +33,6 @@ namespace UnityEngine
         {
             if (m_Destroyed)
                 return;
-            if (this is Transform)
-            {
-                Debug.LogError("Destroying the transform component is not allowed; destroy the GameObject instead.");
-                return;
-            }
             m_Destroyed = true;
             if (m_GameObject != null)
                 m_GameObject.m_Components.Remove(this);

@@ -22,7 +22,6 @@ namespace UnityEngine
 
         // what the routine waits for
         double m_WaitUntil = double.NegativeInfinity;
-        Coroutine m_WaitFor;
         int m_LastFrame = -1;
 
         internal bool m_Done;
@@ -51,8 +50,6 @@ namespace UnityEngine
             }
             if (m_LastFrame == Time.frameCount)
                 return; // already ran this frame (started during it)
-            if (m_WaitFor != null && !m_WaitFor.m_Done)
-                return;
             if (Time.timeAsDouble + 1e-6 < m_WaitUntil)
                 return;
             Resume();
@@ -61,7 +58,6 @@ namespace UnityEngine
         internal void Resume()
         {
             m_LastFrame = Time.frameCount;
-            m_WaitFor = null;
             m_WaitUntil = double.NegativeInfinity;
 
             bool more;
@@ -86,18 +82,6 @@ namespace UnityEngine
             if (wait != null)
             {
                 m_WaitUntil = Time.timeAsDouble + wait.m_Seconds;
-                return;
-            }
-            Coroutine nested = current as Coroutine;
-            if (nested != null)
-            {
-                m_WaitFor = nested;
-                return;
-            }
-            IEnumerator nestedRoutine = current as IEnumerator;
-            if (nestedRoutine != null)
-            {
-                m_WaitFor = m_Owner.StartCoroutine(nestedRoutine);
                 return;
             }
             // null or anything else: the next frame

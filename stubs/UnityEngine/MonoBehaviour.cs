@@ -12,8 +12,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Starts a coroutine: it runs at once up to its first yield, then resumes on the frame
-        /// steps (null: next frame; WaitForSeconds: on the stepped clock; a nested IEnumerator or
-        /// Coroutine: when that one has finished).
+        /// steps (null: next frame; WaitForSeconds: on the stepped clock).
         /// </summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {

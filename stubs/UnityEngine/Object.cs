@@ -127,12 +127,7 @@ namespace UnityEngine
                 return;
             try
             {
-                object result = m.Invoke(this, null);
-                // A Start written as a coroutine runs as one.
-                System.Collections.IEnumerator routine = result as System.Collections.IEnumerator;
-                MonoBehaviour mb = this as MonoBehaviour;
-                if (routine != null && mb != null)
-                    mb.StartCoroutine(routine);
+                m.Invoke(this, null);
             }
             catch (TargetInvocationException e)
             {

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -12,9 +11,7 @@ namespace UnityEngine
     {
         internal static object CreateInstance(Type type)
         {
-            if (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                return Activator.CreateInstance(type, true);
-            return RuntimeHelpers.GetUninitializedObject(type);
+            return Activator.CreateInstance(type, true);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 // Stand-in for the engine's player loop: what the Unity player does once per frame. The host (or a
 // test) calls PlayerLoop.Step to run one frame.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -20,9 +19,6 @@ namespace UnityEngine
         /// </summary>
         public static void Step(float seconds)
         {
-            if (InStep)
-                throw new InvalidOperationException("PlayerLoop.Step called from inside a frame step.");
-
             InStep = true;
             try
             {

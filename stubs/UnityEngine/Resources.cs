@@ -23,18 +23,11 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
-        /// <summary>The asset at path if it is of the given type (a component type gives that component of a view's root), else null.</summary>
+        /// <summary>The asset at path if it is of the given type, else null.</summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
             Object asset = LoadAsset(path);
-            if (asset == null)
-                return null;
-            if (systemTypeInstance.IsInstanceOfType(asset))
-                return asset;
-            GameObject go = asset as GameObject;
-            if (go != null && typeof(Component).IsAssignableFrom(systemTypeInstance))
-                return go.GetComponent(systemTypeInstance);
-            return null;
+            return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 
         public static T Load<T>(string path) where T : Object
