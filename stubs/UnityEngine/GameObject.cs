@@ -74,7 +74,7 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform))
                 return m_Transform;
-            Component c = (Component)ObjectCopier.CreateInstance(componentType);
+            Component c = (Component)Activator.CreateInstance(componentType, true);
             c.m_GameObject = this;
             m_Components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;

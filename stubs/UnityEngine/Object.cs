@@ -68,7 +68,7 @@ namespace UnityEngine
                 return ObjectCopier.CopyTree(go);
 
             ScriptableObject so = (ScriptableObject)original;
-            ScriptableObject copy = (ScriptableObject)ObjectCopier.CreateInstance(so.GetType());
+            ScriptableObject copy = (ScriptableObject)Activator.CreateInstance(so.GetType(), true);
             ObjectCopier.CopySerializedFields(so, copy, new Dictionary<Object, Object>());
             copy.name = so.name + "(Clone)";
             copy.CallOnEnable();

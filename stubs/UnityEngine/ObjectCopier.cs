@@ -9,11 +9,6 @@ namespace UnityEngine
 {
     internal static class ObjectCopier
     {
-        internal static object CreateInstance(Type type)
-        {
-            return Activator.CreateInstance(type, true);
-        }
-
         /// <summary>
         /// Copies a GameObject and its children. The copy is a root object of the scene (not an
         /// asset); once every field is bound, the behaviours of its active part get Awake.
@@ -121,7 +116,7 @@ namespace UnityEngine
                     copy.Add(CloneValue(item, map));
                 return copy;
             }
-            object nested = CreateInstance(t);
+            object nested = Activator.CreateInstance(t, true);
             CopySerializedFields(value, nested, map);
             return nested;
         }

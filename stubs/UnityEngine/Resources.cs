@@ -149,7 +149,7 @@ namespace UnityEngine
                 Debug.LogErrorFormat("Asset '{0}': unknown ScriptableObject type '{1}'", assetName, typeName);
                 return null;
             }
-            ScriptableObject asset = (ScriptableObject)ObjectCopier.CreateInstance(type);
+            ScriptableObject asset = (ScriptableObject)Activator.CreateInstance(type, true);
             asset.name = assetName;
             JsonElement fields;
             if (root.TryGetProperty("fields", out fields))
@@ -194,7 +194,7 @@ namespace UnityEngine
             }
             if (value.ValueKind == JsonValueKind.Object && !typeof(Object).IsAssignableFrom(type))
             {
-                object nested = ObjectCopier.CreateInstance(type);
+                object nested = Activator.CreateInstance(type, true);
                 SetFields(nested, value);
                 return nested;
             }
