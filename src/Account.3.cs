@@ -215,7 +215,7 @@ public partial class Account
         // One Realmcrush entry here has three lines while the rest have two. Entry length does not
         // affect the chance of being picked, because each entry is drawn as a whole.
         List<CharacterDialogue> randomList = new List<CharacterDialogue> {
-            new CharacterDialogue(DialogueCharacters.Realmcrush, new string[] { Localization.GetString(4361), Localization.GetString(4376) }, Alignment.RIGHT),
+            new CharacterDialogue(DialogueCharacters.Realmcrush, new string[] { Localization.GetString(4375), Localization.GetString(4376) }, Alignment.RIGHT),
             new CharacterDialogue(DialogueCharacters.Realmcrush, new string[] { Localization.GetString(4377), Localization.GetString(4378) }, Alignment.RIGHT),
             new CharacterDialogue(DialogueCharacters.Realmcrush, new string[] { Localization.GetString(4379), Localization.GetString(4380) }, Alignment.RIGHT),
             new CharacterDialogue(DialogueCharacters.Realmcrush, new string[] { Localization.GetString(4381), Localization.GetString(4382), Localization.GetString(4383) }, Alignment.RIGHT),

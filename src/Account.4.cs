@@ -353,9 +353,9 @@ public partial class Account
 
         UTNotifications.Manager.Instance.ScheduleNotification(DateTime.Now.AddDays(2), Localization.GetString(14), Localization.GetString(5464), 10006, null, null, -1, null);
 
-        // This is the current date plus the time left until midnight, plus one hour. At 22:00 that
-        // is 2h + 1h, which gives 03:00 on the current date.
-        UTNotifications.Manager.Instance.ScheduleNotification(DateTime.Now.Date.Add(DateTime.Now.Date.AddDays(1) - DateTime.Now).AddHours(1), Localization.GetString(14), Localization.GetString(5462), 10007, null, null, -1, null);
+        // This is the current time plus the time left until midnight, plus one hour: 01:00 the
+        // next day.
+        UTNotifications.Manager.Instance.ScheduleNotification(DateTime.Now.Add(DateTime.Now.Date.AddDays(1) - DateTime.Now).AddHours(1), Localization.GetString(14), Localization.GetString(5462), 10007, null, null, -1, null);
 
         StartupScreen.TargetProgressValue = 0.5f;
 

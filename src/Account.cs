@@ -24,7 +24,8 @@ public partial class Account
         // MaxValue marks a hero that is not training. A completion time is then set from the
         // training cost, discounted by the FastChampions sale, so a finish cost can be derived
         // from it.
-        if (characterData.CompletionTime == DataUtils.MaxValue)
+        bool provisional = characterData.CompletionTime == DataUtils.MaxValue;
+        if (provisional)
         {
             var cost = characterData.TrainingTimeCost;
             cost = GameMetadata.GetCostAdjustmentForSaleType(SaleTypes.FastChampions, cost);
@@ -38,9 +39,10 @@ public partial class Account
         {
             // Notify user about not enough gems.
             ModalGemOffer.Show(finishCost);
-            // If the player cannot pay, the hero is put back to "not training" rather than left
-            // with the provisional completion time set above.
-            characterData.CompletionTime = DataUtils.MaxValue;
+            // If the player cannot pay, a hero given a provisional completion time above is put
+            // back to "not training"; a hero already training keeps its time.
+            if (provisional)
+                characterData.CompletionTime = DataUtils.MaxValue;
             return false;
         }
 
@@ -228,12 +230,14 @@ public partial class Account
     public static void CommitBoostCharacter()
     {
         // Nothing is sent for an empty batch or an unclaimed tracker. If the hero is no longer
-        // owned, the method returns with the tracker left unchanged.
+        // owned, its batch is dropped unsent, so it never reaches another hero.
         if (BoostTracker > 0
             && BoostTrackerId != Guid.Empty)
         {
             if (!HasCharacter(BoostTrackerId))
             { 
+                BoostTracker = 0;
+                BoostTrackerId = Guid.Empty;
                 return;
             }
 

@@ -96,9 +96,8 @@ public partial class Account
 		if (Gems < newValue) 
 			ModalPushAlert.ShowAlert (Localization.GetString(2411, newValue - Gems, DisplayUtils.GetCurrencyIcon(TorlaNex.MightAndMayhem.Client.Models.CurrencyTypes.Gems)));
 
-		// The Gems setter already raises GemsModified, so the invoke after it fires the event a
-		// second time.
-		Gems = newValue;
+		// The value is written past the Gems setter, so GemsModified is raised once, below.
+		account.Gems = newValue;
 
 		if (GemsModified != null)
 		{
@@ -111,7 +110,7 @@ public partial class Account
 		if (Gold < newValue) 
             ModalPushAlert.ShowAlert (Localization.GetString(2411, newValue - Gold, DisplayUtils.GetCurrencyIcon(TorlaNex.MightAndMayhem.Client.Models.CurrencyTypes.Gold)));
 
-		Gold = newValue;
+		account.Gold = newValue;
 
 		if (GoldModified != null)
 		{
@@ -124,7 +123,7 @@ public partial class Account
         if (Orbs < newValue)
             ModalPushAlert.ShowAlert(Localization.GetString(2411, newValue - Orbs, DisplayUtils.GetCurrencyIcon(TorlaNex.MightAndMayhem.Client.Models.CurrencyTypes.Orbs)));
 
-        Orbs = newValue;
+        account.Orbs = newValue;
 
         if (OrbsModified != null)
         {
@@ -137,7 +136,7 @@ public partial class Account
 			if (Dust < newValue) 
 				ModalPushAlert.ShowAlert (Localization.GetString(2411, newValue - Dust, DisplayUtils.GetCurrencyIcon(TorlaNex.MightAndMayhem.Client.Models.CurrencyTypes.Dust)));
 
-			Dust = newValue;
+			account.Dust = newValue;
 
 			if (DustModified != null)
 			{

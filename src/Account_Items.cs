@@ -169,8 +169,7 @@ public partial class Account // From Account.cs
     }
 
     /// <summary>
-    /// Items found only on a character are still credited, but RemoveItem only looks in the
-    /// inventory and leaves the worn copy in place.
+    /// Items found only on a character are sold too: the worn copy leaves its slot.
     /// </summary>
     public static bool SellItem (Guid itemGuid)
     {
@@ -194,6 +193,7 @@ public partial class Account // From Account.cs
 		Analytics.EGGLog ("item_recycle", value, item_meta.ID);
 
 		RemoveItem(itemGuid);
+		RemoveEquippedItem(item);
 
         GameOperations.RequestSellItem (itemGuid);
 
@@ -228,6 +228,7 @@ public partial class Account // From Account.cs
 
             Gold += value;
 			RemoveItem(guid);
+			RemoveEquippedItem(item);
 
 			Analytics.EGGLog ("item_recycle", value, item_meta.ID);
         }
@@ -236,6 +237,26 @@ public partial class Account // From Account.cs
 		GameOperations.RequestMassSellItems (itemGuids);
 
 		return true;
+    }
+
+    /// <summary>
+    /// Empties the slot of a character that wears this item, as an unequip does.
+    /// </summary>
+    static void RemoveEquippedItem (ItemData item)
+    {
+        foreach (var character in account.CHaracters)
+        {
+            int slot = character.EQuippedItems == null ? -1 : character.EQuippedItems.IndexOf (item);
+            if (slot < 0)
+                continue;
+
+            character.EQuippedItems [slot] = new ItemData ();
+
+            if (CharacterEquipmentModified != null)
+            {
+                CharacterEquipmentModified.Invoke (character.CharacterGuid);
+            }
+        }
     }
 
     public static void EquipItem (Guid itemGuid, Guid characterGuid, int itemSlot)

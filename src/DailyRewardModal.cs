@@ -106,6 +106,7 @@ public class DailyRewardModal : UI_Menu
 	
 	IEnumerator IntroSequence()
 	{
+		AllReady = false;
 		
 		// fade in
 		LeanTween.alpha(Background.gameObject, 0.6f, 0.25f);
@@ -167,8 +168,6 @@ public class DailyRewardModal : UI_Menu
         yield return new WaitForSeconds(0.15f);
 
         GameOperations.RequestDailyReward(0);
-
-        AllReady = true;
 
     }
 

@@ -383,7 +383,7 @@ public static partial class GameOperations
             }
             else if (BattleSystem.CurrentBattle.BattleData.BattleType == BattleTypes.Duel)
             {
-                Analytics.EGGLog("duel_battle_end");
+                Analytics.EGGLog("duel_battle_start");
             }
         }
 
@@ -833,6 +833,7 @@ public static partial class GameOperations
         if (data == null)
         {
             Debug.LogError("GameOperations_BattleSystem.DuelRequested: Data is null.");
+            return;
         }
 
         ModalDuelRequest.Show(data);

@@ -406,10 +406,10 @@ public static partial class GameOperations {
     {
         if (OnAccountAuthenticationFailed != null) {
             var model = OpSerializer<AuthErrorResponseModel>.Deserialize(sop.data);
-            // An empty or whitespace-only server message is replaced with "Login Failed" so the
-            // listener always gets text to show. The untrimmed message is passed on when it has
+            // A missing, empty or whitespace-only server message is replaced with "Login Failed" so
+            // the listener always gets text to show. The untrimmed message is passed on when it has
             // content.
-            OnAccountAuthenticationFailed(model.ErrorCode, string.IsNullOrEmpty(model.ResponseMessage.Trim()) ? "Login Failed" : model.ResponseMessage);
+            OnAccountAuthenticationFailed(model.ErrorCode, string.IsNullOrWhiteSpace(model.ResponseMessage) ? "Login Failed" : model.ResponseMessage);
         }
         else {
 			// With no listener attached, a failed authentication clears the stored device data and

@@ -93,6 +93,7 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
     {
         var temp = this.spriteMap;
         temp.Add(key, value);
+        this.spriteMap = temp;
     }
 
     public bool ContainsKey(string key)
@@ -122,7 +123,10 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
 
     public bool Remove(string key)
     {
-        return spriteMap.Remove(key);
+        var temp = this.spriteMap;
+        var result = temp.Remove(key);
+        this.spriteMap = temp;
+        return result;
     }
 
     public bool TryGetValue(string key, out Sprite value)
@@ -146,7 +150,7 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
         }
         set
         {
-            spriteMap[key] = value;
+            AddOrUpdate(key, value);
         }
     }
     #endregion
@@ -168,6 +172,7 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
     public void Clear()
     {
         sprites = new Sprite[0];
+        cachedMap = null;
     }
 
     public bool Contains(KeyValuePair<string, Sprite> item)

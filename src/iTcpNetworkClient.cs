@@ -181,8 +181,9 @@ public class iTcpNetworkClient
 		try
 		{
 			IPHostEntry hostEntry = Dns.EndGetHostEntry (ar);
-			// The last IPv4 address in the list wins. If the list has none and nothing was cached
-			// earlier, the next line throws and the catch moves on to IPv6.
+			// The last IPv4 address in the list wins. If the list has none, the next line throws
+			// and the catch moves on to IPv6.
+			cachedIPv4EndPoint = null;
 			foreach (IPAddress address in hostEntry.AddressList) {
 				Debug.LogFormat("IP: [{0}]", address);
 				if(address.AddressFamily == AddressFamily.InterNetwork)
@@ -229,6 +230,7 @@ public class iTcpNetworkClient
 		catch(Exception e)
 		{
 			Debug.LogException(e);
+			((Socket)ar.AsyncState).Close();
 			BeginConnectIPv6();
 		}
 	}
@@ -261,6 +263,7 @@ public class iTcpNetworkClient
 		try
 		{
 			IPHostEntry hostEntry = Dns.EndGetHostEntry (result);
+			cachedIPv6EndPoint = null;
 			foreach (IPAddress address in hostEntry.AddressList) {
 				Debug.LogFormat("IP: [{0}]", address);
 				if(address.AddressFamily == AddressFamily.InterNetworkV6)
@@ -308,7 +311,8 @@ public class iTcpNetworkClient
 		catch(Exception e)
 		{
 			Debug.LogException(e);
-			Debug.LogException(e.InnerException);
+			if (e.InnerException != null)
+				Debug.LogException(e.InnerException);
 			if (OnConnectError_Invoker != null) {
 				OnConnectError_Invoker (e);
 			}
@@ -403,6 +407,12 @@ public class iTcpNetworkClient
 				}
 				catch (Exception ex)
 				{
+					// A receive cut off by Disconnect closing the socket is no error: Disconnect has
+					// already raised OnDisconnected.
+					if (ex is ObjectDisposedException || (ex is SocketException && ((SocketException)ex).SocketErrorCode == SocketError.OperationAborted))
+					{
+						return;
+					}
 					// Unlike the send path, the error is raised here before Reset, and so before
 					// OnDisconnected.
 					if (OnNetworkClientError_Invoker != null)

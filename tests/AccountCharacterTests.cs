@@ -29,6 +29,11 @@ public class AccountCharacterTests : GameTest
 		Assert.Equal(14, Open<ModalGemOffer>().MissingGems);
 		Assert.Equal((DataUtils.MaxValue, 10), (Hero(0).CompletionTime, Account.Gems));
 		Assert.Empty(Sent());
+
+		// A hero already training keeps its training.
+		var training = Hero(1).CompletionTime = ServerTime.Now.AddHours(1);
+		Assert.False(Account.ReviveCharacter(Hero(1).CharacterGuid));
+		Assert.Equal(training, Hero(1).CompletionTime);
 	}
 
 	[Fact]
@@ -88,6 +93,14 @@ public class AccountCharacterTests : GameTest
 		Assert.Equal((3, 0, 34), (hero.Level, hero.Boost, Account.Orbs));
 		var data = Sent().Where(o => o.op == GameClientOps.characterBoost).Select(Data<BoostCharacterRequestModel>);
 		Assert.Equal(new[] { (hero.CharacterGuid, 15), (Hero(1).CharacterGuid, 1) }, data.Select(d => (d.CharacterGuid, d.BoostAmount)));
+
+		// The batch of a hero dismissed before its commit is not sent for the next hero.
+		Account.BoostCharacter(hero.CharacterGuid, 2);
+		Account.DestroyCharacter(hero.CharacterGuid);
+		Tap(Localization.GetString(Localization.CommonStrings.Yes));
+		Account.BoostCharacter(Hero(0).CharacterGuid, 1);
+		Account.CommitBoostCharacter();
+		Assert.Equal(1, Data<BoostCharacterRequestModel>(SentOne(GameClientOps.characterBoost)).BoostAmount);
 	}
 
 	[Fact]

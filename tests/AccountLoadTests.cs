@@ -25,6 +25,7 @@ public class AccountLoadTests : GameTest
 		Assert.Equal(server.AddHours(4), Account.account.NextMapChest, TimeSpan.FromMinutes(1));
 		Assert.Equal(server, Account.account.LastDailyReward, TimeSpan.FromMinutes(1));
 		Assert.Equal(Enumerable.Range(10002, 6), UTNotifications.Manager.Instance.ScheduledNotifications.Select(n => n.Id).OrderBy(id => id));
+		Assert.Equal(DateTime.Today.AddHours(25), UTNotifications.Manager.Instance.ScheduledNotifications.Single(n => n.Id == 10007).TriggerDateTime, TimeSpan.FromMinutes(1));
 		// Two hours on, the first hero's training alert falls due.
 		ServerTime.SetServerTimeOffset(-TimeSpan.FromHours(2).Ticks);
 		PlayerLoop.Step(0f);

@@ -129,6 +129,16 @@ public class ArenaSocialTests : GameTest
 
 		Assert.True(done);
 		Assert.Null(Open<ModalCharacterDialogue>());
+
+		// A random pool shows each of its own entries, none borrowed from another pool.
+		var firstLines = new HashSet<string>();
+		for (int i = 0; i < 200; i++) {
+			Account.PlayDialogue("OrcEvent_5_PlayerVictoryRandom", null);
+			firstLines.Add(Open<ModalCharacterDialogue>().Text.text);
+			Open<ModalCharacterDialogue>().Close();
+			PlayerLoop.Step(0f);
+		}
+		Assert.Equivalent(new[] { "4375", "4377", "4379", "4381", "4384", "4386", "4388", "4390" }, firstLines, true);
 	}
 
 	[Fact]

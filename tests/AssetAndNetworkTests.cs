@@ -57,6 +57,18 @@ public class AssetAndNetworkTests : GameTest
 		Assert.True(module.Remove("Gems"));
 		Assert.False(module.ContainsKey("Gems"));
 		Assert.Equal("empty", module.GetSprite("Gems").name);
+
+		// Remove, Add, the indexer and Clear also reach the sprites behind Keys, Values and Count.
+		Assert.DoesNotContain("Gems", module.Keys);
+		var crowns = new Sprite { name = "Crowns" };
+		var newGold = new Sprite { name = "Gold" };
+		module.Add("Crowns", crowns);
+		Assert.Contains("Crowns", module.Keys);
+		module["Gold"] = newGold;
+		Assert.Equal(6, module.Count);
+		Assert.Contains(newGold, module.Values);
+		module.Clear();
+		Assert.False(module.ContainsKey("Gold"));
 	}
 
 	#endregion
@@ -98,7 +110,7 @@ public class AssetAndNetworkTests : GameTest
 		var client = new iTcpNetworkClient();
 		var received = new MemoryStream();
 		var gotData = new ManualResetEventSlim();
-		int disconnects = 0;
+		int disconnects = 0, errors = 0;
 		client.OnDataReceived += (buffer, offset, count) => {
 			lock (received) {
 				received.Write(buffer, offset, count);
@@ -108,6 +120,7 @@ public class AssetAndNetworkTests : GameTest
 			}
 		};
 		client.OnDisconnected += state => Interlocked.Increment(ref disconnects);
+		client.OnNetworkClientError += e => Interlocked.Increment(ref errors);
 		try {
 			using (var peer = Connect(client, Server("localhost", Port(listener), "localhost", 0), listener)) {
 				Assert.Equal(AddressFamily.InterNetwork, client.ClientSocket.AddressFamily);
@@ -126,7 +139,9 @@ public class AssetAndNetworkTests : GameTest
 				}
 
 				client.Disconnect();
-				Assert.True(disconnects >= 1);
+				// The receive that was pending ends quietly: one disconnect, no error.
+				Thread.Sleep(200);
+				Assert.Equal((1, 0), (disconnects, errors));
 				Assert.False(client.Connected);
 				Assert.Equal(0, stream.Read(sent, 0, 3));
 			}

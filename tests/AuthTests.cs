@@ -93,6 +93,7 @@ public class AuthTests : GameTest
 
 	[Theory]
 	[InlineData(GameServerOps.AccountAuthenticationFailed, " ", "Login Failed")]
+	[InlineData(GameServerOps.AccountAuthenticationFailed, null, "Login Failed")]
 	[InlineData(GameServerOps.AccountAuthenticationFailed, "Wrong password", "Wrong password")]
 	[InlineData(GameServerOps.AccountRegistrationFailed, "Name taken", "Name taken")]
 	public void FailedOps_TellTheListenerTheCodeAndMessage(GameServerOps op, string message, string shown)

@@ -37,8 +37,7 @@ public class CurrencyAndQuestTests : GameTest
 		modified.RemoveEventHandler(null, count);
 
 		Assert.Equal(before + 30, (int)balance.GetValue(null));
-		// Once by the setter, once by the handler.
-		Assert.Equal(2, raised);
+		Assert.Equal(1, raised);
 		Assert.Equal("2411 (30, <sprite name=\"" + currency + "\">)", Open<ModalPushAlert>().Text.text);
 	}
 

@@ -51,16 +51,23 @@ public class ItemTests : GameTest
 		Assert.Equal(1070, Account.Gold);
 		Assert.False(Account.HasItem(Staff));
 		Assert.Equal(Staff, Data<Guid>(SentOne(GameClientOps.itemSell)));
+
+		// Worn gear is sold off its hero.
+		var worn = Hero(0).EQuippedItems[0].ItemGuid;
+		Assert.True(Account.SellItem(worn));
+		Assert.Null(Account.GetItem(worn));
 	}
 
 	[Fact]
 	public void MassSellItem_CreditsEveryItemAndSendsOneBatch()
 	{
-		Assert.True(Account.MassSellItem(new List<Guid> { Shield, Staff }));
+		var worn = Hero(0).EQuippedItems[0].ItemGuid;
+		Assert.True(Account.MassSellItem(new List<Guid> { Shield, Staff, worn }));
 
-		Assert.Equal(1090, Account.Gold);
+		Assert.Equal(1110, Account.Gold);
 		Assert.Empty(Account.account.ITems);
-		Assert.Equal(new[] { Shield, Staff }, Data<List<Guid>>(SentOne(GameClientOps.itemMassSell)));
+		Assert.Null(Account.GetItem(worn));
+		Assert.Equal(new[] { Shield, Staff, worn }, Data<List<Guid>>(SentOne(GameClientOps.itemMassSell)));
 	}
 
 	[Fact]

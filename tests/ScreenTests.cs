@@ -72,6 +72,8 @@ public class ScreenTests : GameTest
 		Frames(1.2f);
 		modal.OnTapped();
 		modal.OnTapped();
+		Frames(0.2f);
+		modal.OnTapped();
 		Frames(1f);
 
 		Assert.Equal(0, Data<int>(SentOne(GameClientOps.DailyReward)));

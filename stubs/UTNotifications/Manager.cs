@@ -9,6 +9,7 @@ namespace UTNotifications
     public class ScheduledNotification
     {
         public int Id;
+        public DateTime TriggerDateTime;
     }
 
     public class Manager
@@ -36,7 +37,7 @@ namespace UTNotifications
         public void ScheduleNotification(DateTime triggerDateTime, string title, string text, int id, IDictionary<string, string> userData, string notificationProfile, int badgeNumber, object buttons)
         {
             scheduled.RemoveAll(n => n.Id == id);
-            scheduled.Add(new ScheduledNotification { Id = id });
+            scheduled.Add(new ScheduledNotification { Id = id, TriggerDateTime = triggerDateTime });
         }
     }
 }
