@@ -131,6 +131,8 @@ public class iTcpNetworkClient
 	}
 	
 	private long _totalBytesSent = 0;
+	// Set by Disconnect, cleared by BeginConnect.
+	private volatile bool _closed = false;
 	
 	private byte[] _readBuffer;
 	private int _bufferSize;
@@ -154,6 +156,7 @@ public class iTcpNetworkClient
 	public void BeginConnect(ServerInfo serverInfo)
 	{
 		cachedServerInfo = serverInfo;
+		_closed = false;
 		Debug.LogFormat("instance [{0}] port [{1}] relay [{2}] port [{3}]", serverInfo._instanceServer, serverInfo._instancePort, serverInfo._relayServer, serverInfo._relayPort);
 		BeginConnectIPv4();
 	}
@@ -381,6 +384,10 @@ public class iTcpNetworkClient
 	
 	public void CompleteRead(IAsyncResult ar)
 	{
+		// A receive ended by Disconnect closing the socket is neither data nor an error:
+		// Disconnect has already raised OnDisconnected.
+		if (_closed)
+			return;
 		try
 		{
 			if (ar.IsCompleted)
@@ -407,12 +414,6 @@ public class iTcpNetworkClient
 				}
 				catch (Exception ex)
 				{
-					// A receive cut off by Disconnect closing the socket is no error: Disconnect has
-					// already raised OnDisconnected.
-					if (ex is ObjectDisposedException || (ex is SocketException && ((SocketException)ex).SocketErrorCode == SocketError.OperationAborted))
-					{
-						return;
-					}
 					// Unlike the send path, the error is raised here before Reset, and so before
 					// OnDisconnected.
 					if (OnNetworkClientError_Invoker != null)
@@ -447,6 +448,7 @@ public class iTcpNetworkClient
 	
 	public void Disconnect()
 	{
+		_closed = true;
 		if (ClientSocket != null)
 		{
 			if (ClientSocket.Connected)
