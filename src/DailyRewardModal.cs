@@ -106,7 +106,8 @@ public class DailyRewardModal : UI_Menu
 	
 	IEnumerator IntroSequence()
 	{
-		AllReady = false;
+        // AllReady is static and shared, so taps stay blocked until the intro has fully played.
+        AllReady = false;
 		
 		// fade in
 		LeanTween.alpha(Background.gameObject, 0.6f, 0.25f);
@@ -116,9 +117,6 @@ public class DailyRewardModal : UI_Menu
 		LeanTween.moveLocal(Content, Vector3.zero, 0.3f).setEase(LeanTweenType.easeOutCubic);
 		
 		yield return new WaitForSeconds(0.5f);
-        
-        // AllReady is static and shared, so taps stay blocked until the intro has fully played.
-        AllReady = false;
 
         yield return null;
 
