@@ -697,7 +697,7 @@ public partial class Account
 
         // args[0] must be a boxed Guid, or the cast throws.
         Guid characterGuid = (Guid)args[0];
-        if (CharacterModified != null) { CharacterModified((Guid)args[0]); }
+        if (CharacterModified != null) { CharacterModified(characterGuid); }
         
         if (ins.TrainingLog.ContainsKey(characterGuid))
         {

@@ -72,7 +72,7 @@ public partial class Account // From Account.cs
 		var quest = GameMetadata.DailyQuests [ id ];
 
 		// Verify Daily Quest is ready to be redeemed
-		foreach (var data in DailyQuests.Cast<DailyQuestData>().Where((DailyQuestData d) => d.ID == id && d.IsActive && d.Progress >= quest.TargetValue))
+		foreach (var data in DailyQuests.Where((DailyQuestData d) => d.ID == id && d.IsActive && d.Progress >= quest.TargetValue))
 		{
 			data.Progress = 0;
 			data.ActivationTime = ServerTime.Now.AddDays (1);
@@ -93,7 +93,7 @@ public partial class Account // From Account.cs
 
 		// Only an inactive quest is charged the early activation cost; an active one goes straight
 		// to the server request.
-		foreach (var data in DailyQuests.Cast<DailyQuestData>().Where((DailyQuestData d) => d.ID == id && !d.IsActive))
+		foreach (var data in DailyQuests.Where((DailyQuestData d) => d.ID == id && !d.IsActive))
 		{
 			// Process payment for early activation
 			if (!ins.CanPurchase (TorlaNex.MightAndMayhem.Client.Models.CurrencyTypes.Gems, DailyQuest.EarlyActivationCost))

@@ -84,7 +84,7 @@ public class DailyRewardModal : UI_Menu
 	
 	void AddRewardNode(int index, int currentRewardId)
 	{
-		GameObject cObject = (GameObject) Instantiate(RewardNode);
+		GameObject cObject = Instantiate(RewardNode);
 		cObject.SetActive(true);
         
 		// set transform values

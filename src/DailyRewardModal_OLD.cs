@@ -93,7 +93,7 @@ public class DailyRewardModal_OLD : UI_Menu
 	
 	void AddSlotNode(int index)
 	{
-		GameObject cObject = (GameObject) Instantiate(SlotTemplate);
+		GameObject cObject = Instantiate(SlotTemplate);
 		cObject.SetActive(true);
 		
 		// set transform values
