@@ -529,7 +529,7 @@ public static partial class GameOperations {
 		SessionValidationCompletedServerOp(sop);
 	}
 
-	public static void DeviceRegistrationFailedServerOP(ServerOperationItemModel sop){
+	public static void DeviceRegistrationFailedServerOp(ServerOperationItemModel sop){
 		Game.TransitionGameState(GameRunningState.FatalException);
 	}
 

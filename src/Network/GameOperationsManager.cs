@@ -279,7 +279,7 @@ public static class GameOperationsManager
 		{ GameServerOps.SessionValidationCompleted, GameOperations.SessionValidationCompletedServerOp },
 		{ GameServerOps.SessionValidationFailed, GameOperations.SessionValidationFailedServerOp },
 		{ GameServerOps.DeviceRegistered, GameOperations.DeviceRegisteredServerOp },
-		{ GameServerOps.DeviceRegistrationFailed, GameOperations.DeviceRegistrationFailedServerOP },
+		{ GameServerOps.DeviceRegistrationFailed, GameOperations.DeviceRegistrationFailedServerOp },
 		{ GameServerOps.GameMetadata, GameOperations.GameMetadataServerOp },
 		{ GameServerOps.AccountData, GameOperations.AccountDataServerOp },
 		{ GameServerOps.ForcedDisconnect, GameOperations.ForcedDisconnectServerOp },
