@@ -15,9 +15,9 @@ public partial class Account // From Account.cs
     /// Stores a copy of the given item, so later changes to the argument do not alter the
     /// inventory; always reports success.
     /// </summary>
-    public static bool AddItem (ItemData clone)
+    public static bool AddItem (ItemData item)
     {
-        ItemData newItem = new ItemData (clone);
+        ItemData newItem = new ItemData (item);
         account.ITems.Add (newItem);
 
         if (ItemAdded != null)
@@ -36,9 +36,9 @@ public partial class Account // From Account.cs
     {
         int index = -1;
         int i = 0;
-        foreach (ItemData iD in account.ITems)
+        foreach (ItemData item in account.ITems)
         {
-            if (iD.ItemGuid == itemGuid)
+            if (item.ItemGuid == itemGuid)
             {
                 index = i;
                 break;
@@ -354,10 +354,10 @@ public partial class Account // From Account.cs
 
         // Copies the item into the slot before RemoveItem deletes the inventory entry; reversing
         // these would lose the item.
-        var start_clone = new ItemData (GetItem (confirmEquip_ItemId));
-        character.EQuippedItems [confirmEquip_ItemSlot] = start_clone;
+        var itemClone = new ItemData (GetItem (confirmEquip_ItemId));
+        character.EQuippedItems [confirmEquip_ItemSlot] = itemClone;
 
-        Analytics.EGGLog ("equipment_equip", start_clone.ItemId);
+        Analytics.EGGLog ("equipment_equip", itemClone.ItemId);
 
         RemoveItem (confirmEquip_ItemId);
 
@@ -366,7 +366,7 @@ public partial class Account // From Account.cs
             CharacterEquipmentModified.Invoke (confirmEquip_CharacterId);
         }
 
-        Analytics.LogEvent("Item", "Equipped", GameMetadata.Items[start_clone.ItemId].Name, 0);
+        Analytics.LogEvent("Item", "Equipped", GameMetadata.Items[itemClone.ItemId].Name, 0);
         
 		// Uses the stored fields, so this must run after a matching EquipItem call has set them.
 		GameOperations.RequestEquipItem (confirmEquip_ItemId, confirmEquip_CharacterId, confirmEquip_ItemSlot);

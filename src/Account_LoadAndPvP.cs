@@ -539,7 +539,7 @@ public partial class Account
         {
             return null;
         }
-        List<LeaderboardAccountDataModel> l = new List<LeaderboardAccountDataModel>();
+        List<LeaderboardAccountDataModel> entries = new List<LeaderboardAccountDataModel>();
         // Only entries of type Friend or RSVP are ranked.
         foreach (var friend in FriendList.Values.Where(f => f.FriendshipType == FriendshipTypes.Friend || f.FriendshipType == FriendshipTypes.RSVP))
         {
@@ -550,7 +550,7 @@ public partial class Account
             ldm.DisplayNameLanguageId = friend.DisplayNameLanguageId;
             ldm.Rank = 0;
             ldm.Trophies = friend.Stats.Trophies;
-            l.Add(ldm);
+            entries.Add(ldm);
         }
         LeaderboardAccountDataModel mydata = new LeaderboardAccountDataModel();
         mydata.AccountID = AccountID;
@@ -560,15 +560,15 @@ public partial class Account
         mydata.Rank = 0;
         mydata.Trophies = Trophies;
         // The player is always included in this list.
-        l.Add(mydata);
+        entries.Add(mydata);
         // Sorting is by trophies, highest first, and ranks are 1-based. The order of tied entries
         // is not fixed by List.Sort.
-        l.Sort((x,y) => y.Trophies.CompareTo(x.Trophies));
-        for (int i = 0; i < l.Count; i++)
+        entries.Sort((x,y) => y.Trophies.CompareTo(x.Trophies));
+        for (int i = 0; i < entries.Count; i++)
         {
-            l[i].Rank = i + 1;
+            entries[i].Rank = i + 1;
         }
-        return l;
+        return entries;
     }
 
     static List<LeaderboardAccountDataModel> GetLeaderboardData_Account_Now()

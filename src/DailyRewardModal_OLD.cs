@@ -138,9 +138,9 @@ public class DailyRewardModal_OLD : UI_Menu
 		// 0.75s.
 		float del = 0.25f;
 		
-        foreach (ModalDailyReward_SlotNode i in slots)
+        foreach (ModalDailyReward_SlotNode slot in slots)
         {
-            i.Reset(del);
+            slot.Reset(del);
 			del += 0.25f;
         }
 		
@@ -148,7 +148,7 @@ public class DailyRewardModal_OLD : UI_Menu
         yield return null;
 		
 		// wait till done
-        while (slots.Any(i => !i.hasSpun))
+        while (slots.Any(slot => !slot.hasSpun))
 		{
 			yield return null;
 		}

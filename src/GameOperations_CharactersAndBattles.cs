@@ -22,7 +22,7 @@ public static partial class GameOperations
             case SocialNetworkProviders.Facebook:
                 if (Facebook.Unity.FB.IsLoggedIn)
                 {
-                    RegisterUserRequestModel d = new RegisterUserRequestModel()
+                    RegisterUserRequestModel model = new RegisterUserRequestModel()
                     {
                         AccountGuid = AuthManager.accountGuid,
                         DeviceGuid = AuthManager.deviceGuid,
@@ -37,7 +37,7 @@ public static partial class GameOperations
                     ClientOperationItem op = new ClientOperationItem()
                     {
                         op = GameClientOps.authRegister,
-                        data = OpSerializer<RegisterUserRequestModel>.Serialize(d),
+                        data = OpSerializer<RegisterUserRequestModel>.Serialize(model),
                         priority = GameOpPriorities.Medium
                     };
                     GameOperationsManager.EnqueueClient(op);
@@ -54,14 +54,14 @@ public static partial class GameOperations
     {
         // The SessionGuid argument is not read. The request always carries
         // AuthManager.authSessionGuid.
-        ValidateSessionRequestModel d = new ValidateSessionRequestModel()
+        ValidateSessionRequestModel model = new ValidateSessionRequestModel()
         {
             SessionGuid = AuthManager.authSessionGuid
         };
         ClientOperationItem op = new ClientOperationItem()
         {
             op = GameClientOps.authValidate,
-            data = OpSerializer<ValidateSessionRequestModel>.Serialize(d),
+            data = OpSerializer<ValidateSessionRequestModel>.Serialize(model),
             priority = GameOpPriorities.Medium
         };
         GameOperationsManager.EnqueueClient(op);

@@ -113,8 +113,8 @@ public class SpriteMap : ScriptableObject
     {
         if (mapIndex.ContainsKey(name))
         {
-            var sprite = moduleSprites[mapIndex[name]];
-            return LoadSprite(sprite.module, sprite.name);
+            var entry = moduleSprites[mapIndex[name]];
+            return LoadSprite(entry.module, entry.name);
         }
         else
         {

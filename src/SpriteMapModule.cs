@@ -59,19 +59,19 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
 
     public void AddOrUpdate(string key, Sprite value)
     {
-        var temp = this.spriteMap;
+        var map = this.spriteMap;
 
-        if (temp.ContainsKey(key))
+        if (map.ContainsKey(key))
         {
-            temp[key] = value;
+            map[key] = value;
         }
         else
         {
-            temp.Add(key, value);
+            map.Add(key, value);
         }
 
         // The reassignment goes through the setter so the sprites array also holds the change.
-        this.spriteMap = temp;
+        this.spriteMap = map;
     }
 
     public Sprite GetSprite(string key)
@@ -91,9 +91,9 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
     #region IDictionary Implementation
     public void Add(string key, Sprite value)
     {
-        var temp = this.spriteMap;
-        temp.Add(key, value);
-        this.spriteMap = temp;
+        var map = this.spriteMap;
+        map.Add(key, value);
+        this.spriteMap = map;
     }
 
     public bool ContainsKey(string key)
@@ -123,9 +123,9 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
 
     public bool Remove(string key)
     {
-        var temp = this.spriteMap;
-        var result = temp.Remove(key);
-        this.spriteMap = temp;
+        var map = this.spriteMap;
+        var result = map.Remove(key);
+        this.spriteMap = map;
         return result;
     }
 
@@ -164,9 +164,9 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
     #region ICollection Implementation
     public void Add(KeyValuePair<string, Sprite> item)
     {
-        var temp = this.spriteMap;
-        temp.Add(item.Key, item.Value);
-        this.spriteMap = temp;
+        var map = this.spriteMap;
+        map.Add(item.Key, item.Value);
+        this.spriteMap = map;
     }
 
     public void Clear()
@@ -197,9 +197,9 @@ public class SpriteMapModule : ScriptableObject, IDictionary<string, Sprite>
 
     public bool Remove(KeyValuePair<string, Sprite> item)
     {
-        var temp = this.spriteMap;
-        var result = temp.Remove(item.Key);
-        this.spriteMap = temp;
+        var map = this.spriteMap;
+        var result = map.Remove(item.Key);
+        this.spriteMap = map;
         return result;
     }
 
