@@ -74,10 +74,9 @@ public class ModalPushAlert : UI_Menu
 		if (delayedMessages.Count == 0)
 			return;
 
-		PushMessage message = delayedMessages[0];
+		pendingMessage = delayedMessages[0];
 		delayedMessages.RemoveAt(0);
 
-		pendingMessage = message;
 		Display("ModalPushAlert", true);
 
 		if (delayedMessages.Count > 0)

@@ -18,7 +18,7 @@ public class UI_Menu : MonoBehaviour
 	protected static GameObject Display(string name, bool keepAbove)
 	{
 		GameObject view = Resources.Load<GameObject>(viewFolder + name);
-		GameObject instance = (GameObject) Instantiate(view);
+		GameObject instance = Instantiate(view);
 		instance.name = name;
 
 		return instance;
